@@ -565,7 +565,7 @@ public class CarParkGameRule : MonoBehaviour {
 	public void ShowWinInfoMenu(){
 		UITween.ShowTween("winOver");
 		DOVirtual.DelayedCall(0.5f, () => {
-			VascoGames.Rateme.RatemeLevelHandler.GetInstance().CompleteLevel(level.ToString(), ()=>{
+			WelbeVel.Rateme.RatemeLevelHandler.GetInstance().CompleteLevel(level.ToString(), ()=>{
 				UITween.ShowTween("winOverButton");											
 			});
 		});

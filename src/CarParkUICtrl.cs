@@ -210,7 +210,7 @@ public class CarParkUICtrl : MonoBehaviour
     /// Returns false only when no button is assigned, so callers can tell a missing button from a
     /// hidden one.
     /// </summary>
-    private static  bool ToggleActionButtonWithResult(Button actionButton, bool showFlag)
+    private bool ToggleActionButtonWithResult(Button actionButton, bool showFlag)
     {
         if (actionButton == null)
         {

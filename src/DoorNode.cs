@@ -97,8 +97,7 @@ public class DoorNode : MissionNode {
         // An empty keyword accepts any name; otherwise the name must contain it.
         if (string.IsNullOrEmpty(specialKeyWord) || other.gameObject.name.Contains(specialKeyWord))
         {
-            // Tests the layer number against the mask bits directly rather than a shifted bit.
-            if((other.gameObject.layer & triggerLayers.value) != 0)
+            if(((1 << other.gameObject.layer) & triggerLayers.value) != 0)
             {
                 result = true;
             }

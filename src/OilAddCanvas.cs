@@ -68,9 +68,7 @@ public class OilAddCanvas : ZallalinComponent
 		else 
 		{
             waitBuyButton.SetActive(false);
-			// The coin option is unmasked when oilPayMoney is at or above the current money;
-			// CashBuy uses the same comparison.
-			if (oilPayMoney>=Main.Sington().GetUserData().money)
+			if (Main.CheckEnoughtMoney(oilPayMoney))
 			{
 				cashMask.SetActive(false);		
 			}
@@ -155,7 +153,7 @@ public class OilAddCanvas : ZallalinComponent
 	}
     public void CashBuy()
     {
-        if (oilPayMoney>=Main.Sington().GetUserData().money)
+        if (Main.CheckEnoughtMoney(oilPayMoney))
         {
             Main.PayMoeny(oilPayMoney, true);
             OilAdder.GetSington().WatchADsdPlayerLife(watchAdAwardPesent);

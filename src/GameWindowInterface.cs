@@ -30,6 +30,7 @@ public class GameWindowInterface : MonoBehaviour {
         WindowInfo.Add(GameWindow.DailyBonus, new GameWindowInfo(GameWindow.DailyBonus.ToString(), "DailyBonusWindow", false));
         WindowInfo.Add(GameWindow.LevelSelect, new GameWindowInfo(GameWindow.LevelSelect.ToString(), "LevelWindow", false));
         WindowInfo.Add(GameWindow.Setting, new GameWindowInfo(GameWindow.Setting.ToString(), "SettingWindow", false));
+        WindowInfo.Add(GameWindow.Help, new GameWindowInfo(GameWindow.Help.ToString(), "HelpWindow", false));
         isInit = true;
     }
 

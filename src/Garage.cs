@@ -359,6 +359,25 @@ public class Garage : ZallalinComponent
         }
     }
 
+    /// <summary>
+    /// As with paint and wheels: temp_master keeps the last owned trashmaster, current_master shows the
+    /// chosen one.
+    /// </summary>
+    private void ChangeTrashmaster(NotificationCenter.Notification note)
+    {
+        TrashmasterItemView target = (TrashmasterItemView)note.sender;
+        if (target._data.isunlcok)
+        {
+            GetNowCar().temp_master = target._data;
+        }
+
+        if (GetNowCar().current_master != target._data)
+        {
+            GetNowCar().current_master = target._data;
+            NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
+        }
+    }
+
     private void ChangeCar(NotificationCenter.Notification note)
     {
         BuyCarItemView target = (BuyCarItemView)note.sender;

@@ -17,7 +17,7 @@ public class PagePoint1 : MonoBehaviour {
 
     public Vector2 positionOffset;
 
-    public PageSelect selector;
+    public SelectType1 selector;
 
     public bool freashPositionInRuntime;
 

@@ -1,0 +1,19 @@
+// Stand-in for the Game Data Editor runtime: IGDEData, the base of the generated data classes.
+using System.Collections.Generic;
+
+namespace GameDataEditor
+{
+    public abstract class IGDEData
+    {
+        protected string _key;
+
+        public string Key
+        {
+            get { return _key; }
+        }
+
+        public abstract void LoadFromDict(string dataKey, Dictionary<string, object> dict);
+
+        public abstract void LoadFromSavedData(string dataKey);
+    }
+}

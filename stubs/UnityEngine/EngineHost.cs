@@ -1,0 +1,154 @@
+// Stand-in for the Unity engine: EngineHost, the host's controls (not Unity API): scene and prefab tables, frames, input, test helpers.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        public const float FrameTime = 0.02f;
+
+        public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
+
+        public static readonly Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>>();
+
+        public static bool QuitRequested { get; set; }
+
+        static string prefsFolder = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs");
+
+        public static string PrefsFolder
+        {
+            get { return prefsFolder; }
+            set
+            {
+                prefsFolder = value;
+                PlayerPrefs.Reload();
+            }
+        }
+
+        public static void Step(int frames = 1)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                Loop.Frame();
+            }
+        }
+
+        public static void Run(float seconds)
+        {
+            Step((int)Math.Ceiling(seconds / FrameTime - 0.001));
+        }
+
+        public static void PressKey(KeyCode key)
+        {
+            Input.Press(key);
+        }
+
+        public static void Click()
+        {
+            Input.Click();
+        }
+
+        public static T Fill<T>(T component) where T : Component
+        {
+            FillFields(component, component, 0);
+            return component;
+        }
+
+        static void FillFields(object target, Component owner, int depth)
+        {
+            foreach (FieldInfo f in Loop.Fields(target.GetType(), false))
+            {
+                Type t = f.FieldType;
+                object v = f.GetValue(target);
+                if (v == null)
+                {
+                    if (t == typeof(string))
+                    {
+                        v = "";
+                    }
+                    else if (t.IsArray)
+                    {
+                        v = Array.CreateInstance(t.GetElementType(), 0);
+                    }
+                    else if (t == typeof(GameObject) || typeof(Transform).IsAssignableFrom(t))
+                    {
+                        GameObject child = Child(owner, f.Name);
+                        v = t == typeof(GameObject) ? child : (object)child.AddComponent(t);
+                    }
+                    else if (typeof(Component).IsAssignableFrom(t))
+                    {
+                        foreach (Object found in Loop.Live(t))
+                        {
+                            v = found;
+                            break;
+                        }
+                        if (v == null && !t.IsAbstract)
+                        {
+                            v = Child(owner, f.Name).AddComponent(t);
+                        }
+                    }
+                    else if (!typeof(Object).IsAssignableFrom(t))
+                    {
+                        v = Activator.CreateInstance(t, true);
+                    }
+                    f.SetValue(target, v);
+                }
+                if (v != null && !(v is IList) && !t.IsValueType && !(v is string) && !(v is Object) && depth < 7)
+                {
+                    FillFields(v, owner, depth + 1);
+                }
+            }
+        }
+
+        static GameObject Child(Component owner, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(owner.transform, false);
+            return go;
+        }
+
+        public static void Trigger(GameObject a, GameObject b, bool enter)
+        {
+            Collider ca = a.GetComponent<Collider>() ?? a.AddComponent<Collider>();
+            Collider cb = b.GetComponent<Collider>() ?? b.AddComponent<Collider>();
+            string message = enter ? "OnTriggerEnter" : "OnTriggerExit";
+            if (a.activeInHierarchy)
+            {
+                Loop.Send(a, message, cb);
+            }
+            if (b.activeInHierarchy)
+            {
+                Loop.Send(b, message, ca);
+            }
+        }
+
+        public static void Reset()
+        {
+            foreach (GameObject go in Loop.objects.ToArray())
+            {
+                Loop.Kill(go);
+            }
+            Loop.Sweep();
+            Loop.objects.Clear();
+            Loop.timers.Clear();
+            Loop.routines.Clear();
+            Loop.delayed.Clear();
+            Loop.assets.Clear();
+            Loop.building = 0;
+            Loop.prefab = 0;
+            Loop.frame = 0;
+            Loop.pendingScene = null;
+            Loop.pendingOp = null;
+            Application.loadedLevelName = "";
+            Time.time = 0;
+            Time.unscaledTime = 0;
+            Time.timeScale = 1;
+            QuitRequested = false;
+            Input.Clear();
+        }
+    }
+}

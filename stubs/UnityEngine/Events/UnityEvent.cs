@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine: UnityEvent and UnityAction (runtime listeners only).
+// Stand-in for the Unity engine: UnityEvent and UnityAction, with runtime listeners and the persistent (serialized) ones a scene or prefab holds.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -13,10 +14,35 @@ namespace UnityEngine.Events
     {
         protected readonly List<Delegate> listeners = new List<Delegate>();
 
+        // Serialized calls: cloned with their object, and pointed at the clone's own parts.
+        [SerializeField] internal List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
         public void RemoveAllListeners()
         {
             listeners.Clear();
         }
+
+        protected void InvokePersistent()
+        {
+            foreach (PersistentCall call in persistentCalls.ToArray())
+            {
+                if (call.target)
+                {
+                    MethodInfo m = call.target.GetType().GetMethod(call.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    object arg = m.GetParameters().Length == 0 ? null : m.GetParameters()[0].ParameterType == typeof(bool) ? call.boolArgument : (object)call.stringArgument;
+                    m.Invoke(call.target, arg == null ? null : new[] { arg });
+                }
+            }
+        }
+    }
+
+    [Serializable]
+    internal class PersistentCall
+    {
+        public Object target;
+        public string method;
+        public bool boolArgument;
+        public string stringArgument;
     }
 
     [Serializable]
@@ -34,6 +60,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate call in listeners.ToArray())
             {
                 ((UnityAction)call)();
@@ -51,6 +78,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent();
             foreach (Delegate call in listeners.ToArray())
             {
                 ((UnityAction<T0>)call)(arg0);

@@ -29,7 +29,8 @@ namespace UnityEngine.Events
                 if (call.target)
                 {
                     MethodInfo m = call.target.GetType().GetMethod(call.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    object arg = m.GetParameters().Length == 0 ? null : m.GetParameters()[0].ParameterType == typeof(bool) ? call.boolArgument : (object)call.stringArgument;
+                    Type p = m.GetParameters().Length == 0 ? null : m.GetParameters()[0].ParameterType;
+                    object arg = p == null ? null : p == typeof(bool) ? call.boolArgument : p == typeof(float) ? call.floatArgument : (object)call.stringArgument;
                     m.Invoke(call.target, arg == null ? null : new[] { arg });
                 }
             }
@@ -42,6 +43,7 @@ namespace UnityEngine.Events
         public Object target;
         public string method;
         public bool boolArgument;
+        public float floatArgument;
         public string stringArgument;
     }
 

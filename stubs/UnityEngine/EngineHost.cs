@@ -111,10 +111,10 @@ namespace UnityEngine
             return go;
         }
 
-        // A listener saved with the scene or prefab, as set in the editor: it calls target's method (with a bool, float or string argument if it takes one) and is cloned with it.
+        // A listener saved with the scene or prefab, as set in the editor: it calls target's method (with a bool, float, string or object argument if it takes one) and is cloned with it.
         public static void Listen(UnityEngine.Events.UnityEventBase e, Object target, string method, object argument = null)
         {
-            e.persistentCalls.Add(new UnityEngine.Events.PersistentCall { target = target, method = method, boolArgument = argument is bool b && b, floatArgument = argument is float f ? f : 0, stringArgument = argument as string });
+            e.persistentCalls.Add(new UnityEngine.Events.PersistentCall { target = target, method = method, boolArgument = argument is bool b && b, floatArgument = argument is float f ? f : 0, stringArgument = argument as string, objectArgument = argument as Object });
         }
 
         public static void Trigger(GameObject a, GameObject b, bool enter)

@@ -30,7 +30,7 @@ namespace UnityEngine.Events
                 {
                     MethodInfo m = call.target.GetType().GetMethod(call.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                     Type p = m.GetParameters().Length == 0 ? null : m.GetParameters()[0].ParameterType;
-                    object arg = p == null ? null : p == typeof(bool) ? call.boolArgument : p == typeof(float) ? call.floatArgument : (object)call.stringArgument;
+                    object arg = p == null ? null : p == typeof(bool) ? call.boolArgument : p == typeof(float) ? call.floatArgument : p == typeof(string) ? call.stringArgument : (object)call.objectArgument;
                     m.Invoke(call.target, arg == null ? null : new[] { arg });
                 }
             }
@@ -45,6 +45,7 @@ namespace UnityEngine.Events
         public bool boolArgument;
         public float floatArgument;
         public string stringArgument;
+        public Object objectArgument;
     }
 
     [Serializable]

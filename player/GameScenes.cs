@@ -202,6 +202,8 @@ public static partial class GameScenes
         w.pagenum = Kit(pages);
         w.additionUnlockConfirmRoot = Go("AdditionUnlockConfirm", r);
         w.confirmDialogPriceText = Label("Price", w.additionUnlockConfirmRoot.transform);
+        w.additionMomeyPrice = new[] { 500 };
+        w.additionLockPrefab = Kit(Add<LevelIconAdditionLock>("AdditionLock", w.pageSelect.transform));
         Kit(w);
     }
 }

@@ -11,6 +11,9 @@ public static class Program
 {
     const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
+    // No button reaches these: only a paid purchase does (the billing callback and the rewards it hands out).
+    static readonly HashSet<string> PaidOnly = new HashSet<string> { "BuySucceeded", "FistPurchase", "CashReward", "CarReward", "MapReward", "firstPurchaseReward" };
+
     public static int Main()
     {
         GameScenes.Register();
@@ -51,10 +54,10 @@ public static class Program
             case "call":
                 Type type = TypeOf(w[1]);
                 int n = w.Length - 3;
-                MethodInfo m = type.GetMethods(All).FirstOrDefault(x => x.Name == w[2] && x.GetParameters().Count(p => !p.IsOptional) <= n && x.GetParameters().Length >= n)
+                MethodInfo m = type.GetMethods(All).FirstOrDefault(x => x.Name == w[2] && !x.IsStatic && !PaidOnly.Contains(x.Name) && x.GetParameters().Count(p => !p.IsOptional) <= n && x.GetParameters().Length >= n)
                     ?? throw new Exception("no method " + w[1] + "." + w[2] + " with " + n + " arguments");
                 object[] args = m.GetParameters().Select((p, i) => i < n ? Convert(w[i + 3], p.ParameterType) : p.DefaultValue).ToArray();
-                object result = m.Invoke(m.IsStatic ? null : Find(type), args);
+                object result = m.Invoke(Find(type), args);
                 if (m.ReturnType != typeof(void))
                 {
                     Console.WriteLine(Show(result));

@@ -46,7 +46,9 @@ public static partial class GameScenes
 
     static void Garage()
     {
+        FirstPurchaseSingleton single = Add<FirstPurchaseSingleton>("FirstPurchaseSingleton");
         Garage g = Add<Garage>("Garage");
+        EngineHost.Listen(single.firstShowAction, g, "firstPurchaseReward");
         Transform r = g.transform;
         g.busSpace = Go("BusSpace", r).transform;
         g.CarControl = Scroller<BuyCarControl>("BuyCarScroller", r, g, "BuyCar");
@@ -60,7 +62,7 @@ public static partial class GameScenes
         g.wheelButton = Tab("WheelTab", r);
         g.upgredeButton = Tab("UpgradeTab", r);
         g.buyCarButton = Tab("BuyCarTab", r);
-        Transform carLock = Tween("CarLock", r).transform;
+        Transform carLock = Tween("CarLock", r, true).transform;
         g.cashBuyCarButton = Btn("CashBuyCar", carLock);
         g.realMoneyBuyCarButton = Btn("RealMoneyBuyCar", carLock);
         g.claimCarButton = Btn("ClaimCar", carLock);
@@ -86,8 +88,6 @@ public static partial class GameScenes
         fp.rightButton = Btn("Right", fp.transform);
         fp.gameObject.SetActive(false);
         Add<FirstPurchaseCheckButton>("FirstPurchaseButton", top);
-        FirstPurchaseSingleton single = Add<FirstPurchaseSingleton>("FirstPurchaseSingleton");
-        EngineHost.Listen(single.firstShowAction, g, "firstPurchaseReward");
 
         Coins coins = Kit(Add<Coins>("Coins"));
         coins.text.text = "0";

@@ -115,7 +115,11 @@ public static partial class GameScenes
             a.carRigidbody = root.AddComponent<Rigidbody>();
             a.trashMasterRoot = root.transform;
             a.wheelRotationAdjustList = new WheelRotationAdjust[0];
-            root.AddComponent<SpecialCameraView>();
+            SpecialCameraView views = root.AddComponent<SpecialCameraView>();
+            foreach (string v in new[] { "CollectView", "ClearView" })
+            {
+                views.views.Add(new SpecialView { viewName = v, targetTransform = Go(v, root.transform).transform });
+            }
             root.AddComponent<PathWalker>();
             root.AddComponent<VehiclePositionAiControl>();
             Go("ParkCube", root.transform).AddComponent<Collider>();

@@ -75,8 +75,7 @@ public class CarParkUICtrl : MonoBehaviour
 
         UITween.ShowTween("Pause");
         DOTween.Kill("ClosePause");
-        // Passes the fail panel object where the other calls pass a bool.
-        CnControls.DpadInputHelper.ToggleControlInput(fail);
+        CnControls.DpadInputHelper.ToggleControlInput(false);
     }
 
     public void ClosePause()

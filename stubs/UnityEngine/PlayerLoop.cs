@@ -365,7 +365,7 @@ namespace UnityEngine
             }
             foreach (GameObject go in objects.ToArray())
             {
-                if (go.transform.parentT == null && !go.kept)
+                if (go.transform.parentT == null && !go.kept && !go.asset)
                 {
                     Kill(go);
                 }

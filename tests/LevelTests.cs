@@ -1,0 +1,415 @@
+using System;
+using ExtensityMethodLibrary;
+using GameDataEditor;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Plays a level of the ingame scene: loads it, drives the truck's "ParkCube" into the level's parts.</summary>
+public abstract class LevelTest : GameTest
+{
+    protected static CarParkGameRule Rule => CarParkGameRule.single;
+    protected static GDEUserDataData User => Main.Sington().GetUserData();
+    protected static GameObject Cube => Rule.userCar.transform.Find("ParkCube").gameObject;
+    protected static int Money => User.money;
+
+    protected static CarParkGameRule Play(int level, float seconds = 6)
+    {
+        User.nowlevel = level;
+        Load("ingame");
+        EngineHost.Run(seconds);
+        return Rule;
+    }
+
+    protected static GameObject Part(string name) => Rule.levelTrashcanCreator.transform.Find(name).gameObject;
+
+    protected static void Enter(string name, bool enter = true) => EngineHost.Trigger(Cube, Part(name), enter);
+
+    protected static void Until(Func<bool> done, float max = 20)
+    {
+        for (float t = 0; t < max && !done(); t += 0.1f)
+        {
+            EngineHost.Run(0.1f);
+        }
+        Assert.True(done());
+    }
+
+    protected static bool Shown(Component c) => c.gameObject.activeSelf;
+
+    protected static void Collect(string bin = "Bin")
+    {
+        Enter(bin);
+        Rule.CollectTrashButtonClick();
+        Until(() => Shown(Rule.uiCtrl.arcShapeActionButton));
+        Rule.ArcShapeActionButtonClick();
+        Until(() => !Rule.trashmaster.inActionState);
+    }
+
+    protected static void Dump()
+    {
+        Enter("GuideBin");
+        Enter("GuideDump");
+        Rule.ClearTrashButtonClick();
+        Until(() => !Rule.trashmaster.inActionState);
+    }
+
+    protected static void Post(string name) => NotificationCenter.DefaultCenter.PostNotification(Rule, name);
+
+    protected static T Node<T>(string name, params MissionNode[] next) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = Rule.levelTrashcanCreator.transform;
+        T c = go.AddComponent<T>();
+        if (c is MissionNode m)
+        {
+            m.nextNodes.AddRange(next);
+        }
+        return c;
+    }
+}
+
+public class LevelTests : LevelTest
+{
+    /// <summary>J26: truck at the start node, countdown from the level's data, mission started after its delay.</summary>
+    [Fact]
+    public void LevelStartsFromItsDataAndStartNode()
+    {
+        User.nowlevel = 4;
+        Load("ingame");
+        CarParkGameRule rule = Rule;
+        Transform start = Part("Start").transform;
+        Assert.Equal(start.position, rule.userCar.transform.position);
+        Assert.Equal("ContainerPosition", rule.trashmasterAnimator.trashmaster.transform.parent.name);
+        Assert.Equal("01:30", rule.uiCtrl.bestTime.text);
+        EngineHost.Run(3.9f);
+        Assert.Equal("02:56", rule.uiCtrl.gameTimeText.text);
+        Assert.False(Part("GuideBin").GetComponent<GuidePointNode>().isActive);
+        EngineHost.Run(0.2f);
+        Assert.True(Part("GuideBin").GetComponent<GuidePointNode>().isActive);
+        EngineHost.Run(1);
+        Assert.True(rule.trashmaster.isOpenCapClampState);
+        Assert.DoesNotContain("Error", Log);
+    }
+
+    /// <summary>J28: a guide point completes only while active and only for "ParkCube", then starts the next.</summary>
+    [Fact]
+    public void GuidePointsCompleteInOrder()
+    {
+        Play(4);
+        GuidePointNode bin = Part("GuideBin").GetComponent<GuidePointNode>(), dump = Part("GuideDump").GetComponent<GuidePointNode>();
+        Enter("GuideDump");
+        Assert.False(Shown(Rule.uiCtrl.clearTrashButton));
+        EngineHost.Trigger(new GameObject("Other"), bin.gameObject, true);
+        Assert.True(bin.isActive);
+        Enter("GuideBin");
+        Assert.False(bin.isActive || bin.view.activeSelf);
+        Assert.True(dump.isActive && dump.view.activeSelf);
+        Enter("GuideDump");
+        Assert.False(dump.isActive);
+        Assert.True(Shown(Rule.uiCtrl.clearTrashButton));
+    }
+
+    /// <summary>J28: a park area completes after its hold time clear of the sides, fails when a side is hit, and a dump area needs a load.</summary>
+    [Fact]
+    public void ParkingCompletesAfterItsHoldTime()
+    {
+        Play(4);
+        GuidePointNode after = Part("GuideDump").GetComponent<GuidePointNode>();
+        ParkCarNode node = Node<ParkCarNode>("Park", after);
+        ParkArea area = node.parckAre = Node<ParkArea>("Area");
+        area.center = Node<ParkTriger>("Center");
+        area.Sides = new[] { Node<ParkTriger>("S0"), Node<ParkTriger>("S1"), Node<ParkTriger>("S2"), Node<ParkTriger>("S3") };
+        area.parkareashow = new GameObject("Show");
+        area.clearTrashParkArea = true;
+        node.keepTime = 2;
+        node.MissionInit();
+        Part("GuideBin").GetComponent<GuidePointNode>().nextNodes = new System.Collections.Generic.List<MissionNode> { node };
+        Enter("GuideBin");
+        Assert.True(area.gameObject.activeSelf);
+        Enter("Center");
+        EngineHost.Run(3);
+        Assert.Equal(0, area.time);
+        area.clearTrashParkArea = false;
+        EngineHost.Run(1);
+        Assert.NotNull(Find<ParkInfo>());
+        Enter("S2");
+        EngineHost.Step(2);
+        Assert.Equal(0, area.progress);
+        Enter("S2", false);
+        EngineHost.Run(1.5f);
+        Assert.False(area.succeed);
+        EngineHost.Run(0.6f);
+        Assert.True(area.succeed);
+        Assert.Equal("Camera2", Rule.followCamera.cameraName);
+        Assert.False(Rule.userCar.canControl);
+        Assert.False(area.gameObject.activeSelf);
+        Assert.True(after.isActive);
+    }
+
+    /// <summary>J28: a door step opens its door when a matching collider enters; a success step wins the level.</summary>
+    [Fact]
+    public void DoorAndSuccessSteps()
+    {
+        Play(4);
+        SuccessNode end = Node<SuccessNode>("End");
+        end.MissionInit();
+        DoorNode door = Node<DoorNode>("Door", end);
+        door.triggerColliders = new[] { door.gameObject.AddComponent<Collider>() };
+        door.specialKeyWord = "Cube";
+        door.triggerLayers = new LayerMask { value = 1 };
+        door.view = new GameObject("view");
+        GameObject gate = new GameObject("Gate");
+        gate.AddComponent<eeGames.Widget.UITween>().tweenName = "Door";
+        gate.SetActive(false);
+        door.MissionInit();
+        Assert.False(door.triggerColliders[0].enabled);
+        Part("GuideBin").GetComponent<GuidePointNode>().nextNodes.Add(door);
+        Enter("GuideBin");
+        Assert.True(door.triggerColliders[0].enabled && door.view.activeSelf);
+        EngineHost.Trigger(new GameObject("Other"), door.gameObject, true);
+        Assert.False(gate.activeSelf);
+        EngineHost.Trigger(Cube, door.gameObject, true);
+        Assert.True(gate.activeSelf);
+        Assert.False(door.view.activeSelf);
+        Assert.True(Rule.hasWin);
+    }
+
+    /// <summary>J34: stars against the thresholds; coins only for stars above the best, the time bonus on every win; next level unlocked.</summary>
+    [Fact]
+    public void WinPaysNewStarsAndTheTimeBonus()
+    {
+        CarParkGameRule rule = Play(4, 0.1f);
+        int Win(float time)
+        {
+            int before = Money;
+            rule.time = time;
+            Post("MissionComplete");
+            Assert.Equal(0, Time.timeScale);
+            EngineHost.Run(2.1f);
+            return Money - before;
+        }
+        Assert.Equal(30, Win(30));
+        Assert.Equal(0, Main.Sington().GetNowLevelData(4).nowStars);
+        Assert.Equal(50 + 45, Win(45.9f));
+        Assert.Equal(60, Win(60));
+        Assert.Equal(50 + 90, Win(90));
+        Assert.Equal(50 + 120, Win(120));
+        Assert.Equal(75, Win(75));
+        Assert.True(rule.uiCtrl.win.activeSelf);
+        Assert.Equal("75", rule.uiCtrl.totalBonus.text);
+        Restart();
+        Assert.Equal(3, Main.Sington().GetNowLevelData(4).nowStars);
+        Assert.True(Main.Sington().GetNowLevelData(5).isunlcok);
+        Assert.Equal(1000 + 30 + 95 + 60 + 140 + 170 + 75, Money);
+    }
+
+    /// <summary>J34: a played level won through its steps shows the stars, then the end buttons after the rating callback.</summary>
+    [Fact]
+    public void PlayedLevelIsWonAndShowsItsButtons()
+    {
+        CarParkGameRule rule = Play(4);
+        Collect();
+        Dump();
+        Assert.True(rule.hasWin);
+        GameObject stars = rule.uiCtrl.win.transform.Find("Star3").gameObject, buttons = rule.uiCtrl.win.transform.Find("winOverButton").gameObject;
+        EngineHost.Run(2.1f);
+        Assert.True(stars.activeSelf);
+        Assert.False(buttons.activeSelf);
+        EngineHost.Run(3);
+        Assert.True(buttons.activeSelf);
+        Assert.Equal(1, WelbeVel.Rateme.RatemeLevelHandler.PlayedLevelCount());
+        Assert.Equal(1000 + 150 + (int)rule.time, Money);
+        Assert.DoesNotContain("Error", Log);
+    }
+
+    /// <summary>J35: the end panels' buttons load their scenes with time running again.</summary>
+    [Theory]
+    [InlineData("OnMenu", "Cover")]
+    [InlineData("OnReset", "ingame")]
+    [InlineData("OnGarage", "Garage")]
+    [InlineData("OnLevelSelect", "LevelSelect")]
+    public void EndPanelButtonsLoadTheirScenes(string button, string scene)
+    {
+        Play(4, 0.1f).ShowPause();
+        typeof(CarParkGameRule).GetMethod(button).Invoke(Rule, null);
+        EngineHost.Run(4);
+        Assert.Equal(scene, Application.loadedLevelName);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    /// <summary>J35: next level saves the next number and opens the garage; after the last level it goes to the title.</summary>
+    [Fact]
+    public void NextLevelGoesToTheGarageOrAfterTheLastToTheTitle()
+    {
+        Play(4, 0.1f).OnNextLevel();
+        EngineHost.Run(4);
+        Assert.Equal("Garage", Application.loadedLevelName);
+        Restart();
+        Assert.Equal(5, User.nowlevel);
+        Play(60, 0.1f).OnNextLevel();
+        EngineHost.Run(4);
+        Assert.Equal("Cover", Application.loadedLevelName);
+        Assert.Equal(60, User.nowlevel);
+    }
+
+    /// <summary>J36: the countdown stops while paused or while the truck works, and at zero the level fails.</summary>
+    [Fact]
+    public void TimeOutFailsTheLevel()
+    {
+        CarParkGameRule rule = Play(4, 4.5f);
+        rule.ShowPause();
+        float left = rule.time;
+        EngineHost.Run(2);
+        Assert.Equal(left, rule.time);
+        rule.HidePause();
+        Enter("Bin");
+        rule.CollectTrashButtonClick();
+        EngineHost.Step();
+        left = rule.time;
+        EngineHost.Run(2);
+        Assert.Equal(left, rule.time);
+        Until(() => Shown(rule.uiCtrl.arcShapeActionButton));
+        rule.ArcShapeActionButtonClick();
+        Until(() => !rule.trashmaster.inActionState);
+        rule.time = 0.5f;
+        EngineHost.Run(0.6f);
+        Assert.True(rule.isFail);
+        Assert.Equal("Time Out!", rule.uiCtrl.infoText.text);
+        Assert.False(rule.uiCtrl.fail.activeSelf);
+        EngineHost.Run(1);
+        Assert.True(rule.uiCtrl.fail.activeSelf);
+        Assert.Equal(GameState.fail, rule.gameState);
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    /// <summary>J37: the death zone kills on the truck's entry or exit, and ignores other colliders.</summary>
+    [Fact]
+    public void DeathZoneEndsTheLevel()
+    {
+        CarParkGameRule rule = Play(4, 0.1f);
+        GameObject zone = Node<DeadZone>("DeadZone").gameObject;
+        EngineHost.Trigger(new GameObject("Other"), zone, true);
+        Assert.False(rule.isFail);
+        EngineHost.Trigger(Cube, zone, false);
+        Assert.True(rule.isFail);
+        Assert.Equal("Game Over!", rule.uiCtrl.infoText.text);
+        EngineHost.Run(1.1f);
+        Assert.True(rule.uiCtrl.fail.activeSelf);
+    }
+
+    /// <summary>J38: pause and resume; refused without control, after a win, and when already paused.</summary>
+    [Fact]
+    public void PauseAndResume()
+    {
+        CarParkGameRule rule = Play(4, 0.1f);
+        rule.userCar.canControl = false;
+        rule.uiCtrl.OnPauseButtonClick();
+        Assert.False(rule.uiCtrl.pause.activeSelf);
+        rule.userCar.canControl = true;
+        rule.uiCtrl.OnPauseButtonClick();
+        Assert.Equal(GameState.pause, rule.gameState);
+        Assert.True(rule.uiCtrl.pause.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(CnControls.DpadInputHelper.InputEnabled);
+        rule.HidePause();
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(CnControls.DpadInputHelper.InputEnabled);
+        EngineHost.Run(1.1f);
+        Assert.False(rule.uiCtrl.pause.activeSelf);
+        TimeManager.scale = 0.5f;
+        rule.gameState = GameState.pause;
+        rule.ShowPause();
+        Assert.Equal(0.5f, Time.timeScale);
+        rule.gameState = GameState.runing;
+        rule.hasWin = true;
+        rule.ShowPause();
+        Assert.Equal(0.5f, Time.timeScale);
+    }
+
+    /// <summary>J39: the skip-level button shows while the next level is locked; a watched ad unlocks it and moves on.</summary>
+    [Fact]
+    public void WatchedAdSkipsTheLevel()
+    {
+        CarParkGameRule rule = Play(4, 0.1f);
+        rule.ShowPause();
+        Assert.True(SkipButton(rule.uiCtrl.pause));
+        rule.uiCtrl.pause.GetComponentInChildren<WatchADsGetRewardNoWait>().OnWatchVideo();
+        EngineHost.Run(4);
+        Assert.Equal("Garage", Application.loadedLevelName);
+        Restart();
+        Assert.True(Main.Sington().GetNowLevelData(5).isunlcok);
+        Assert.Equal(5, User.nowlevel);
+        Play(4, 0.1f).ShowPause();
+        Assert.False(SkipButton(Rule.uiCtrl.pause));
+        Rule.HidePause();
+        Rule.CarDead();
+        EngineHost.Run(1.1f);
+        Assert.False(SkipButton(Rule.uiCtrl.fail));
+    }
+
+    static bool SkipButton(GameObject panel) => panel.transform.Find("WatchAdSkipLevelButton/WatchAdSkipLevelButton").gameObject.activeSelf;
+
+    /// <summary>J40: level 1 backs the truck to its mark, then its tips pause the game until tapped after a second.</summary>
+    [Fact]
+    public void FirstLevelTipsPauseUntilTapped()
+    {
+        CarParkGameRule rule = Play(1);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Tip>());
+        Assert.Equal(0, Time.timeScale);
+        EngineHost.Click();
+        EngineHost.Step(2);
+        Assert.Null(Find<Tip>());
+        EngineHost.Run(1);
+        Assert.Equal(Part("TargetbackwardPoint").transform.position, rule.userCar.transform.position);
+        Assert.True(rule.userCar.canControl);
+        Assert.NotNull(Find<Tip>());
+        EngineHost.Click();
+        EngineHost.Step(2);
+        Assert.NotNull(Find<Tip>());
+        EngineHost.Run(1);
+        EngineHost.Click();
+        EngineHost.Step(2);
+        Assert.Null(Find<Tip>());
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    /// <summary>J40: a tutorial step shows once, pausing until finished; a tip step waits for a tap.</summary>
+    [Fact]
+    public void TutorialShowsOnceAndTipWaitsForATap()
+    {
+        CarParkGameRule rule = Play(4);
+        GuidePointNode after = Part("GuideDump").GetComponent<GuidePointNode>();
+        TipNode tip = Node<TipNode>("TipStep", after);
+        tip.tip = new GameObject("TipView");
+        tip.MissionInit();
+        TutorialNode step = Node<TutorialNode>("Tutorial", tip);
+        step.target = InGameTutorial.TutorialTarget.Parking;
+        step.allShowTutorialEveryTime = false;
+        InGameTutorial tutorial = Node<InGameTutorial>("InGameTutorial");
+        tutorial.items.Add(new InGameTutorial.TutorialItems { target = InGameTutorial.TutorialTarget.Parking });
+        step.MissionStart();
+        EngineHost.Run(1.1f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(step.isActive);
+        tutorial.OnFinishTutorial();
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, PlayerPrefs.GetInt("InGameTutorialParking"));
+        Assert.True(tip.isActive);
+        EngineHost.Run(1.1f);
+        Assert.True(tip.tip.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        EngineHost.Click();
+        EngineHost.Step();
+        Assert.True(tip.isActive);
+        EngineHost.Run(1);
+        EngineHost.Click();
+        EngineHost.Step();
+        Assert.False(tip.tip.activeSelf);
+        Assert.True(after.isActive);
+        Assert.Equal(1, Time.timeScale);
+        tip.nextNodes.Clear();
+        step.MissionStart();
+        Assert.True(tip.isActive);
+        EngineHost.Run(1.1f);
+        Assert.Equal(InGameTutorial.TutorialTarget.None, tutorial.currentTutorial);
+    }
+}

@@ -1,0 +1,90 @@
+using System.Linq;
+using eeGames.Widget;
+using GameDataEditor;
+using UnityEngine;
+using Xunit;
+
+public class PurchaseTests : GameTest
+{
+    public PurchaseTests()
+    {
+        Ui.FreshBilling();
+    }
+
+    static void Played(int levels)
+    {
+        for (int i = 0; i < levels; i++)
+        {
+            WelbeVel.Rateme.RatemeLevelHandler.GetInstance().CompleteLevel("level" + i, () => { });
+        }
+    }
+
+    static GameObject Offer()
+    {
+        Load("Garage");
+        EngineHost.Run(1);
+        return Find<TopBarW>().transform.Find("FirstPurchaseButton").gameObject;
+    }
+
+    /// <summary>J46, C21, C23: the offer button shows from three played levels until the first purchase, which brings the reward tip once.</summary>
+    [Fact]
+    public void OfferShownAfterThreeLevelsUntilFirstPurchase()
+    {
+        Played(2);
+        Assert.False(Offer().activeSelf);
+        Played(1);
+        GameObject button = Offer();
+        Assert.True(button.activeSelf);
+        ZallalinSDK.MarkPaid("car4Unlock");
+        Garage.single.BuyCarDragEnd(3);
+        Garage.single.OnRealMoneyBuy();
+        EngineHost.Run(2);
+        Assert.False(button.activeSelf);
+        FirstPurchaseTipW tip = (FirstPurchaseTipW)WidgetManager.Instance.GetWidget(WidgetName.FirstPuechaseTipPanel);
+        Assert.True(tip.anim.gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("FirstPurchaseReward"));
+        Assert.False(Offer().activeSelf);
+        ZallalinSDK.MarkPaid("car4Unlock");
+        Garage.single.BuyCarDragEnd(3);
+        Garage.single.OnRealMoneyBuy();
+        EngineHost.Run(2);
+        Assert.Null(WidgetManager.Instance.GetWidget(WidgetName.FirstPuechaseTipPanel));
+        Assert.DoesNotContain("Error", Log);
+    }
+
+    /// <summary>J46, C22: the panel lists the gift car, map 2 and a coin pack; each pays out only when billed and bought entries close.</summary>
+    [Fact]
+    public void OfferItemsAndRewards()
+    {
+        Played(3);
+        Offer();
+        TopBarW bar = Find<TopBarW>();
+        bar.OnFirstPuechaseClick();
+        var items = bar.firstPurchase.purchaseFill.itemButtons;
+        Assert.Equal(new[] { "car7Unlock", "scene2Unlock", "pack1Unlock" }, items.Select(i => i.item.Key));
+        Assert.Equal(new[] { "$4.99", "$1.99", "$0.99" }, items.Select(i => i.priceText.text));
+        Assert.Equal("+5000 coins", items[2].addText.text);
+        Assert.True(items.All(i => i.transform.Find("BuyButton").gameObject.activeSelf));
+        items[2].OnPurchase();
+        Assert.Equal(1000, Ui.User.money);
+        ZallalinSDK.MarkPaid("pack1Unlock");
+        items[2].OnPurchase();
+        Assert.Equal(6000, Ui.User.money);
+        Assert.False(ZallalinSDK.Instance().isAdmobBannerOpen);
+        ZallalinSDK.MarkPaid("car7Unlock");
+        items[0].OnPurchase();
+        ZallalinSDK.MarkPaid("scene2Unlock");
+        items[1].OnPurchase();
+        bar.OnFirstPuechaseClick();
+        Assert.False(items[0].transform.Find("BuyButton").gameObject.activeSelf);
+        Assert.True(items[1].transform.Find("mask").gameObject.activeSelf);
+        Assert.True(items[2].transform.Find("BuyButton").gameObject.activeSelf);
+        ZallalinSDK.MarkPaid("car7Unlock");
+        items[0].OnPurchase();
+        Assert.Equal(3, ZallalinSDK.Instance().TotalPurchaseCount());
+        Restart();
+        Assert.True(Ui.Data<GDECarData>("car7").isunlcok);
+        Assert.True(Ui.Data<GDESceneData>("scene2").isunlcok);
+        Assert.Equal(6000, Ui.User.money);
+    }
+}

@@ -20,7 +20,6 @@ static class Ui
     public static void FreshBilling()
     {
         System.Reflection.BindingFlags f = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
-        typeof(Unibiller).GetField("onPurchaseCompleteEvent", f).SetValue(null, null);
         ((System.Collections.Generic.List<string>)typeof(ZallalinSDK).GetField("paid", f).GetValue(null)).Clear();
     }
 

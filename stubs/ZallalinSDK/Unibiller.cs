@@ -11,7 +11,14 @@ public static class Unibiller
 
     internal static void RaisePurchaseComplete(PurchaseEvent e)
     {
-        onPurchaseCompleteEvent?.Invoke(e);
+        // Handlers of destroyed objects (gone with their scene or a restart) are skipped.
+        foreach (Delegate d in onPurchaseCompleteEvent?.GetInvocationList() ?? new Delegate[0])
+        {
+            if (!(d.Target is UnityEngine.Object o) || o)
+            {
+                ((Action<PurchaseEvent>)d)(e);
+            }
+        }
     }
 }
 

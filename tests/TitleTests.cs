@@ -16,7 +16,7 @@ static class Ui
     public static GameObject Tween(string name) => Object.FindObjectsOfType<Transform>().Select(t => t.root).Distinct()
         .SelectMany(r => r.gameObject.GetComponentsInChildren<UITween>(true)).First(t => t.tweenName == name).gameObject;
 
-    /// <summary>Billing afresh: drops purchase listeners of earlier tests' singletons and unused paid marks (static, kept by EngineHost.Reset).</summary>
+    /// <summary>Billing afresh: drops unused paid marks of earlier tests (static, kept by EngineHost.Reset).</summary>
     public static void FreshBilling()
     {
         System.Reflection.BindingFlags f = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application (scene loading through EngineHost.Scenes, applied at the next frame).
+// Stand-in for the Unity engine: Application (scene loading through EngineHost.Scenes, applied at the next frame, an async one a few frames later).
 namespace UnityEngine
 {
     public static class Application

@@ -311,7 +311,12 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.unscaledTime += EngineHost.FrameTime;
             Input.NextFrame();
-            if (pendingScene != null)
+            // An async load takes a few frames, its progress rising a tenth a frame; the scene switches after 0.9.
+            if (pendingOp != null && pendingOp.progress < 0.85f)
+            {
+                pendingOp.progress += 0.1f;
+            }
+            else if (pendingScene != null)
             {
                 ApplyLoad();
             }

@@ -103,6 +103,15 @@ public static partial class GameScenes
         return t;
     }
 
+    // The sound and music toggles under the hidden "Setting" panel that SoundSetting.OnSetting shows and hides.
+    static void Settings(Transform parent)
+    {
+        SoundSetting s = Add<SoundSetting>("SoundSetting", parent);
+        Transform panel = Tween("Setting", parent, true).transform;
+        s.sound = Add<Toggle>("sound", panel);
+        s.music = Add<Toggle>("music", panel);
+    }
+
     static GameObject Prefab<T>(string name, Action<T> build = null) where T : Component
     {
         T c = Add<T>(name);
@@ -126,7 +135,7 @@ public static partial class GameScenes
         c.freeModeFriceText = Label("Price", panel);
         Kit(c);
         Add<BGMStayCtrl>("BGM", r).MusicName = "Cover";
-        Kit(Add<SoundSetting>("SoundSetting", r));
+        Settings(r);
         Kit(Add<FreeModHit>("FreeModHit", r));
         Kit(Add<UnlockStarShow>("UnlockStarShow", r));
     }
@@ -136,9 +145,15 @@ public static partial class GameScenes
         Loading l = Add<Loading>("Loading");
         l.tips = new[] { Go("Tip1", l.transform, false), Go("Tip2", l.transform, false) };
         l.keepTime = 3;
+        l.carStartPosition = new Vector3(-400, 0, 0);
+        l.carEndPosition = new Vector3(400, 0, 0);
         Kit(l);
         Kit(Add<LoadAD>("LoadAD", l.transform));
         Kit(Add<LoadingAnimate>("LoadingAnimate", l.transform)).loading = l;
+        Label("TipText", l.transform).gameObject.AddComponent<ChangeText>().strs = new[] { "Stop by a bin to collect its trash.", "Empty a full truck at the dump.", "Stars unlock the free mode." };
+        TipCtrl tips = Add<TipCtrl>("TipCtrl", l.transform);
+        Tween("Tip1", tips.transform, true);
+        Tween("Tip2", tips.transform, true);
     }
 
     static void Help()
@@ -149,7 +164,8 @@ public static partial class GameScenes
 
     static void LevelSelectScene()
     {
-        GameWindowInterface.OpenWindow(GameWindow.LevelSelect);
+        // Leaving the level window returns to the title.
+        GameWindowInterface.OpenWindow(GameWindow.LevelSelect, false, Add<HelpUI>("Back").OnBack);
     }
 
     // Windows and dialogs loaded from Resources.

@@ -88,6 +88,13 @@ public static partial class GameScenes
         fp.rightButton = Btn("Right", fp.transform);
         fp.gameObject.SetActive(false);
         Add<FirstPurchaseCheckButton>("FirstPurchaseButton", top);
+        LifeSlider lives = Add<LifeSlider>("LifeSlider", top);
+        lives.cells = new Image[5];
+        for (int i = 0; i < 5; i++)
+        {
+            lives.cells[i] = Add<Image>("Cell" + (i + 1), lives.transform);
+        }
+        Kit(lives);
 
         Coins coins = Kit(Add<Coins>("Coins"));
         coins.text.text = "0";
@@ -95,13 +102,14 @@ public static partial class GameScenes
         TestWindow tw = Add<TestWindow>("TestWindow");
         tw.settingobj = Add<ClickChangeSprite>("SettingButton", tw.transform);
         tw.settingobj.gameObject.AddComponent<Button>();
-        tw.settingobj.gameObject.AddComponent<Image>();
+        tw.settingobj.ActivateSprite = new Sprite { name = "SettingOn" };
+        tw.settingobj.gameObject.AddComponent<Image>().sprite = tw.settingobj.NoActivateSprite = new Sprite { name = "SettingOff" };
         Kit(tw);
         Add<RemoveAdButton>("RemoveAdButton").gameObject.AddComponent<Image>();
         Kit(Add<EnterFreeModeManager>("EnterFreeModeManager"));
         Kit(Add<UnlockStarShow>("UnlockStarShow"));
         Kit(Add<FreeModHit>("FreeModHit"));
-        Kit(Add<OiShowlPanel>("OilPanel"));
+        Kit(Add<OiShowlPanel>("OilPanel")).warmingFloat = 20;
         Kit(Add<SoundSetting>("SoundSetting"));
         Add<BGMStayCtrl>("BGM");
         LevelAndScenePanelControl scenes = Add<LevelAndScenePanelControl>("LevelAndScenePanel");

@@ -41,6 +41,7 @@ public static partial class GameScenes
         EngineHost.Prefabs["OilAddCanvas"] = () => Prefab<OilAddCanvas>("OilAddCanvas", o =>
         {
             o.WatchReward = Add<RewardWatchAdButton>("WatchReward", o.transform);
+            o.oilPayMoney = 200;
             Kit(o);
         });
         EngineHost.Prefabs["PPAddCanvas"] = () => Go("PPAddCanvas");
@@ -232,7 +233,8 @@ public static partial class GameScenes
         ui.gameRule = rule;
         ui.gameMap = Kit(Add<MiniMap>("MiniMap", u));
         ui.pause = Panel("pause", u, "Pause");
-        ui.win = Panel("win", u, "win", "winOver", "winOverButton", "NewRecord", "Star1", "Star2", "Star3", "FreemodeTip");
+        ui.win = Panel("win", u, "win", "winOver", "winOverButton", "NewRecord", "Star1", "Star2", "Star3");
+        Tween("FreemodeTip", ui.win.transform, true);
         ui.fail = Panel("fail", u, "Fail");
         ui.result = Panel("result", u, "Result", "resultOver", "ResultOverButton");
         SkipLevelButton(ui.pause.transform);
@@ -243,13 +245,13 @@ public static partial class GameScenes
         }
         Kit(ui);
 
-        Kit(Add<OiShowlPanel>("OilPanel", u));
+        Kit(Add<OiShowlPanel>("OilPanel", u)).warmingFloat = 20;
         Kit(Add<FreeModHit>("FreeModHit", u));
         Text added = Label("FreeModeMoney", u, "0");
         added.gameObject.AddComponent<TextChangeAnimation>();
         added.gameObject.AddComponent<UITextAddAnimation>();
         Kit(Add<EnterFreeModeManager>("EnterFreeModeManager", u));
-        Kit(Add<SoundSetting>("SoundSetting", u));
+        Settings(u);
         CtrlChoose ctrl = Add<CtrlChoose>("CtrlChoose", u);
         ctrl.yess = new[] { Go("Ctrl1", ctrl.transform), Go("Ctrl2", ctrl.transform), Go("Ctrl3", ctrl.transform) };
         Kit(ctrl);

@@ -202,6 +202,20 @@ public class LevelTests : LevelTest
         Assert.Equal(1000 + 30 + 95 + 60 + 140 + 170 + 75, Money);
     }
 
+    /// <summary>J04: after a win the free-mode tip shows only once the stars reach the unlock number (9).</summary>
+    [Fact]
+    public void FreeModeTipShowsOnceStarsReachTheUnlockNumber()
+    {
+        foreach (int level in new[] { 4, 5 })
+        {
+            Play(level, 0.1f).time = 120;
+            Post("MissionComplete");
+            EngineHost.Run(2.5f);
+            Assert.Equal(level == 5, Rule.uiCtrl.win.transform.Find("FreemodeTip").gameObject.activeSelf);
+            Main.Sington().GetNowLevelData(1).nowStars = 3;
+        }
+    }
+
     /// <summary>J34: a played level won through its steps shows the stars, then the end buttons after the rating callback.</summary>
     [Fact]
     public void PlayedLevelIsWonAndShowsItsButtons()

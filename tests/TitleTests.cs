@@ -154,6 +154,9 @@ public class TitleTests : GameTest
         EngineHost.Run(2);
         Assert.Equal("LevelSelect", Application.loadedLevelName);
         Assert.True(Find<LevelSelect>().isActivate);
+        Find<LevelSelect>().Back();
+        EngineHost.Run(2);
+        Assert.Equal("Cover", Application.loadedLevelName);
         Load("Help");
         Find<HelpUI>().OnGarage();
         EngineHost.Run(3);
@@ -192,6 +195,10 @@ public class TitleTests : GameTest
     {
         Title();
         SoundSetting set = Find<SoundSetting>();
+        Assert.False(set.sound.gameObject.activeInHierarchy);
+        set.OnSetting();
+        EngineHost.Run(1);
+        Assert.True(set.sound.gameObject.activeInHierarchy);
         Assert.True(set.sound.isOn);
         Assert.True(set.music.isOn);
         set.sound.isOn = false;

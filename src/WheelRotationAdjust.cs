@@ -11,7 +11,7 @@ public class WheelRotationAdjust : MonoBehaviour
 
     public void AdjustRotation(float distance, float time = 0)
     {
-        spinSpeed = time > 0 ? distance / time / radius * 57.29578f : 0;
+        spinSpeed = time > 0 ? distance / time / radius * Mathf.Rad2Deg : 0;
     }
 
     void Update()

@@ -29,11 +29,6 @@ namespace CnControls
         {
             CnInputManager.SetAxis(AxisName, AxisMultiplier);
         }
-
-        public void Release()
-        {
-            CnInputManager.SetAxis(AxisName, 0f);
-        }
     }
 
     public static class DpadInputHelper

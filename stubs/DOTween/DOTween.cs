@@ -12,7 +12,7 @@ namespace DG.Tweening
 
     public enum LoopType { Restart, Yoyo }
 
-    public enum UpdateType { Normal, Late, Fixed, Manual }
+    public enum UpdateType { Normal, Fixed }
 
     public class Tween
     {
@@ -198,11 +198,6 @@ namespace DG.Tweening
         void Update()
         {
             Tick(UpdateType.Normal, Time.deltaTime);
-        }
-
-        void LateUpdate()
-        {
-            Tick(UpdateType.Late, Time.deltaTime);
         }
     }
 

@@ -42,14 +42,6 @@ namespace ExtensityMethodLibrary
             }
         }
 
-        public void RemoveObserver(Component observer, string name)
-        {
-            if (observers.TryGetValue(name, out List<Component> list))
-            {
-                list.Remove(observer);
-            }
-        }
-
         public void PostNotification(Component sender, string name)
         {
             PostNotification(sender, name, null);

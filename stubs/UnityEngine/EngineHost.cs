@@ -1,9 +1,7 @@
 // Stand-in for the Unity engine: EngineHost, the host's controls (not Unity API): scene and prefab tables, frames, input, test helpers.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -50,65 +48,6 @@ namespace UnityEngine
         public static void Click()
         {
             Input.Click();
-        }
-
-        public static T Fill<T>(T component) where T : Component
-        {
-            FillFields(component, component, 0);
-            return component;
-        }
-
-        static void FillFields(object target, Component owner, int depth)
-        {
-            foreach (FieldInfo f in Loop.Fields(target.GetType(), false))
-            {
-                Type t = f.FieldType;
-                object v = f.GetValue(target);
-                if (v == null)
-                {
-                    if (t == typeof(string))
-                    {
-                        v = "";
-                    }
-                    else if (t.IsArray)
-                    {
-                        v = Array.CreateInstance(t.GetElementType(), 0);
-                    }
-                    else if (t == typeof(GameObject) || typeof(Transform).IsAssignableFrom(t))
-                    {
-                        GameObject child = Child(owner, f.Name);
-                        v = t == typeof(GameObject) ? child : (object)child.AddComponent(t);
-                    }
-                    else if (typeof(Component).IsAssignableFrom(t))
-                    {
-                        foreach (Object found in Loop.Live(t))
-                        {
-                            v = found;
-                            break;
-                        }
-                        if (v == null && !t.IsAbstract)
-                        {
-                            v = Child(owner, f.Name).AddComponent(t);
-                        }
-                    }
-                    else if (!typeof(Object).IsAssignableFrom(t))
-                    {
-                        v = Activator.CreateInstance(t, true);
-                    }
-                    f.SetValue(target, v);
-                }
-                if (v != null && !(v is IList) && !t.IsValueType && !(v is string) && !(v is Object) && depth < 7)
-                {
-                    FillFields(v, owner, depth + 1);
-                }
-            }
-        }
-
-        static GameObject Child(Component owner, string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(owner.transform, false);
-            return go;
         }
 
         // A listener saved with the scene or prefab, as set in the editor: it calls target's method (with a bool, float, string or object argument if it takes one) and is cloned with it.

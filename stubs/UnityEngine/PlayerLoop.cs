@@ -463,14 +463,10 @@ namespace UnityEngine
         }
 
         // The serialized fields of a type: public or [SerializeField] ones, and every field the engine declares.
-        internal static IEnumerable<FieldInfo> Fields(Type type, bool engineToo)
+        static IEnumerable<FieldInfo> Fields(Type type)
         {
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
             {
-                if (t.Assembly == engine && !engineToo)
-                {
-                    yield break;
-                }
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool marked = f.IsPublic || t.Assembly == engine;
@@ -488,7 +484,7 @@ namespace UnityEngine
 
         static void CopyFields(object from, object to, Dictionary<Object, Object> map)
         {
-            foreach (FieldInfo f in Fields(from.GetType(), true))
+            foreach (FieldInfo f in Fields(from.GetType()))
             {
                 f.SetValue(to, CopyValue(f.GetValue(from), map));
             }

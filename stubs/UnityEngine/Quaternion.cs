@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public struct Quaternion
     {
-        const float Deg = (float)(180 / Math.PI);
+        const float Deg = Mathf.Rad2Deg;
 
         public float x;
         public float y;

@@ -16,10 +16,6 @@ public class GuideNodeReward : MonoBehaviour
         }
         doOnce = false;
         NotificationCenter.DefaultCenter.PostNotification(this, "GetCash");
-        FreeModeRandomPoint pool = GetComponentInParent<FreeModeRandomPoint>();
-        if (pool != null)
-        {
-            pool.removePoint(gameObject);
-        }
+        GetComponentInParent<FreeModeRandomPoint>().removePoint(gameObject);
     }
 }

@@ -3,14 +3,13 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Message box, opened from the Resources prefab "InfoWindowsCtrl". Its OK and cancel buttons call
-/// OnOk and OnCancel, which close it and send method1 or method2 (when set) to the caller.
+/// OnOk and OnCancel, which close it; OnOk also sends method1 (when set) to the caller.
 /// </summary>
 public class InfoWindowsCtrl : MonoBehaviour
 {
     public Text infoText;
     private GameObject caller;
     private string okMethod;
-    private string cancelMethod;
 
     public static void AddInfo(GameObject caller, string msg, string s2 = "", bool b = true, string method1 = "", string method2 = "")
     {
@@ -18,7 +17,6 @@ public class InfoWindowsCtrl : MonoBehaviour
         window.infoText.text = msg;
         window.caller = caller;
         window.okMethod = method1;
-        window.cancelMethod = method2;
     }
 
     /// <summary>
@@ -31,20 +29,15 @@ public class InfoWindowsCtrl : MonoBehaviour
 
     public void OnOk()
     {
-        Answer(okMethod);
+        Destroy(gameObject);
+        if (!string.IsNullOrEmpty(okMethod))
+        {
+            caller.SendMessage(okMethod);
+        }
     }
 
     public void OnCancel()
     {
-        Answer(cancelMethod);
-    }
-
-    void Answer(string method)
-    {
         Destroy(gameObject);
-        if (!string.IsNullOrEmpty(method))
-        {
-            caller.SendMessage(method);
-        }
     }
 }

@@ -31,14 +31,14 @@ public class LevelAndScenePanelControl : MonoBehaviour
     public void SceneSelectFreashPage()
     {
         List<GDESceneData> scenes = Main.Sington().GetDataList<GDESceneData>();
-        for (int i = 0; i < sceneLocks.Length && i < scenes.Count; i++)
+        for (int i = 0; i < sceneLocks.Length; i++)
         {
             sceneLocks[i].SetActive(!scenes[i].isunlcok);
         }
     }
 
     /// <summary>
-    /// A locked map cannot be picked. The level window builds its list once, so it is replaced.
+    /// A locked map cannot be picked. The open level window builds its list once, so it is replaced.
     /// </summary>
     public void OnSelectScene(int index)
     {
@@ -49,17 +49,11 @@ public class LevelAndScenePanelControl : MonoBehaviour
         }
         Main.Sington().GetUserData().nowscene = scene.Key;
         string name = GameWindow.LevelSelect.ToString();
-        GameWindowInterface window;
-        if (GameWindowInterface.Instance.TryGetValue(name, out window) && window != null)
-        {
-            if (window.isActivate)
-            {
-                GameWindowInterface.ChangeLastWindow(window.lastWindow);
-            }
-            GameWindowInterface.RemoveList(window);
-            GameWindowInterface.Instance.Remove(name);
-            Destroy(window.gameObject);
-        }
+        GameWindowInterface window = GameWindowInterface.Instance[name];
+        GameWindowInterface.ChangeLastWindow(window.lastWindow);
+        GameWindowInterface.RemoveList(window);
+        GameWindowInterface.Instance.Remove(name);
+        Destroy(window.gameObject);
         Show();
     }
 }

@@ -22,7 +22,7 @@ public class LevelListMaker : MonoBehaviour
     /// </summary>
     public int GetLevelPage(int level)
     {
-        return Mathf.Max(0, level - 1) / GetPageCountPer();
+        return (level - 1) / GetPageCountPer();
     }
 
     public List<GameObject> MakeList(int count)

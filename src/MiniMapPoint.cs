@@ -17,26 +17,17 @@ public class MiniMapPoint : MonoBehaviour
     public MiniPointType type;
     public Color uiColor = Color.white;
     public Image inMiniMapUI;
+    MiniMap map;
 
     void Awake()
     {
-        MiniMap map = FindObjectOfType<MiniMap>();
-        if (map != null)
-        {
-            map.AddPoint(this);
-        }
+        map = FindObjectOfType<MiniMap>();
+        map.AddPoint(this);
     }
 
     void OnDestroy()
     {
-        MiniMap map = FindObjectOfType<MiniMap>();
-        if (map != null)
-        {
-            map.points.Remove(this);
-        }
-        if (inMiniMapUI != null)
-        {
-            Destroy(inMiniMapUI.gameObject);
-        }
+        map.points.Remove(this);
+        Destroy(inMiniMapUI.gameObject);
     }
 }

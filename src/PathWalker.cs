@@ -11,7 +11,7 @@ public class PathWalker : MonoBehaviour
     public float speed = 2;
     public bool walking;
 
-    List<Transform> path = new List<Transform>();
+    List<Transform> path;
     int pointIndex;
     Action onArrive;
 
@@ -21,19 +21,12 @@ public class PathWalker : MonoBehaviour
         pointIndex = 0;
         onArrive = done;
         walking = true;
-        if (path.Count == 0)
-        {
-            Finish();
-        }
     }
 
     public void Skip()
     {
-        if (walking)
-        {
-            transform.position = path[path.Count - 1].position;
-            Finish();
-        }
+        transform.position = path[path.Count - 1].position;
+        Finish();
     }
 
     void Update()
@@ -61,11 +54,6 @@ public class PathWalker : MonoBehaviour
     void Finish()
     {
         walking = false;
-        Action done = onArrive;
-        onArrive = null;
-        if (done != null)
-        {
-            done();
-        }
+        onArrive();
     }
 }

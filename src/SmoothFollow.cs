@@ -42,17 +42,11 @@ public class SmoothFollow : MonoBehaviour
 
     public void UpdateCamera(bool immediate)
     {
-        if (target == null)
-        {
-            return;
-        }
         if (currentView == null)
         {
-            ChangeCameraByName(views.Count > 0 ? views[0].name : cameraName);
+            ChangeCameraByName(views[0].name);
         }
-        float distance = currentView != null ? currentView.distance : 10;
-        float height = currentView != null ? currentView.height : 5;
-        Vector3 wanted = target.position - target.forward * distance + Vector3.up * height;
+        Vector3 wanted = target.position - target.forward * currentView.distance + Vector3.up * currentView.height;
         transform.position = immediate ? wanted : Vector3.Lerp(transform.position, wanted, Mathf.Clamp01(damping * Time.deltaTime));
         transform.LookAt(target, Vector3.up);
     }

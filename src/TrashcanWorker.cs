@@ -11,7 +11,6 @@ public class TrashcanWorker : MonoBehaviour
 {
     public TrashmasterBehaviourControl trashmaster;
     public PathWalker splineWalker;
-    public TrashcanControl targetTrashcan;
     public List<Transform> connectPath = new List<Transform>();
     public List<Transform> arcShapePath = new List<Transform>();
     public List<Transform> disConnectTrashcanPath = new List<Transform>();
@@ -29,7 +28,6 @@ public class TrashcanWorker : MonoBehaviour
 
     public void Init(TrashcanControl target)
     {
-        targetTrashcan = target;
     }
 
     public void WalkToConnectPoint(Action done)

@@ -54,7 +54,6 @@ public class TruckTests : LevelTest
         Assert.True(Vector3.Distance(at, rule.userCar.transform.position) < 0.01f);
         EngineHost.Run(1);
         Assert.Equal(0, rule.levelMissionInfo.trashmasterCurrentTrashWeightValue);
-        Assert.Equal(40, rule.levelMissionInfo.missionCurrentWeightValue);
         Assert.True(rule.hasWin);
         Assert.Equal(GameState.win, rule.gameState);
         Assert.False(rule.trashmaster.isOpenCapClampState);

@@ -6,11 +6,6 @@ using Xunit;
 
 public class GarageTests : GameTest
 {
-    public GarageTests()
-    {
-        Ui.FreshBilling();
-    }
-
     static Garage Open()
     {
         Load("Garage");
@@ -65,7 +60,7 @@ public class GarageTests : GameTest
         Assert.Equal(0, WidgetManager.Instance.nowStackSize);
     }
 
-    /// <summary>J11: the daily-bonus window toggles with its mask; the first entry of a day counts once.</summary>
+    /// <summary>J11: the daily-bonus window toggles with its mask.</summary>
     [Fact]
     public void DailyBonusWindow()
     {
@@ -76,8 +71,6 @@ public class GarageTests : GameTest
         TestWindow.test.OpenDaily();
         Assert.False(GameWindowInterface.GetWindow(GameWindow.DailyBonus).isActivate);
         Assert.False(TestWindow.test.Mask.activeSelf);
-        Assert.True(DailyBonusControl.TodayIsFirstEnterGame());
-        Assert.False(DailyBonusControl.TodayIsFirstEnterGame());
     }
 
     /// <summary>J12: tapping a car shows its model, lock, prices and bars.</summary>

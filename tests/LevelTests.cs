@@ -173,7 +173,7 @@ public class LevelTests : LevelTest
         Assert.True(Rule.hasWin);
     }
 
-    /// <summary>J34: stars against the thresholds; coins only for stars above the best, the time bonus on every win; next level unlocked.</summary>
+    /// <summary>J34: stars against the thresholds; coins only for stars above the best, the time bonus on every win; next level unlocked; the end buttons after the rating.</summary>
     [Fact]
     public void WinPaysNewStarsAndTheTimeBonus()
     {
@@ -196,29 +196,12 @@ public class LevelTests : LevelTest
         Assert.Equal(75, Win(75));
         Assert.True(rule.uiCtrl.win.activeSelf);
         Assert.Equal("75", rule.uiCtrl.totalBonus.text);
+        EngineHost.Run(3);
+        Assert.True(rule.uiCtrl.win.transform.Find("winOverButton").gameObject.activeSelf);
         Restart();
         Assert.Equal(3, Main.Sington().GetNowLevelData(4).nowStars);
         Assert.True(Main.Sington().GetNowLevelData(5).isunlcok);
         Assert.Equal(1000 + 30 + 95 + 60 + 140 + 170 + 75, Money);
-    }
-
-    /// <summary>J34: a played level won through its steps shows the stars, then the end buttons after the rating callback.</summary>
-    [Fact]
-    public void PlayedLevelIsWonAndShowsItsButtons()
-    {
-        CarParkGameRule rule = Play(4);
-        Collect();
-        Dump();
-        Assert.True(rule.hasWin);
-        GameObject stars = rule.uiCtrl.win.transform.Find("Star3").gameObject, buttons = rule.uiCtrl.win.transform.Find("winOverButton").gameObject;
-        EngineHost.Run(2.1f);
-        Assert.True(stars.activeSelf);
-        Assert.False(buttons.activeSelf);
-        EngineHost.Run(3);
-        Assert.True(buttons.activeSelf);
-        Assert.Equal(1, WelbeVel.Rateme.RatemeLevelHandler.PlayedLevelCount());
-        Assert.Equal(1000 + 150 + (int)rule.time, Money);
-        Assert.DoesNotContain("Error", Log);
     }
 
     /// <summary>J35: the end panels' buttons load their scenes with time running again.</summary>

@@ -6,11 +6,6 @@ using Xunit;
 
 public class PurchaseTests : GameTest
 {
-    public PurchaseTests()
-    {
-        Ui.FreshBilling();
-    }
-
     static void Played(int levels)
     {
         for (int i = 0; i < levels; i++)
@@ -26,38 +21,16 @@ public class PurchaseTests : GameTest
         return Find<TopBarW>().transform.Find("FirstPurchaseButton").gameObject;
     }
 
-    /// <summary>J46, C21, C23: the offer button shows from three played levels until the first purchase, which brings the reward tip once.</summary>
+    /// <summary>J46, C21-C23: the offer shows from three played levels; each entry pays out only when billed, bought entries close,
+    /// and the first purchase hides the offer and brings the reward tip once.</summary>
     [Fact]
-    public void OfferShownAfterThreeLevelsUntilFirstPurchase()
+    public void FirstPurchaseOffer()
     {
         Played(2);
         Assert.False(Offer().activeSelf);
         Played(1);
         GameObject button = Offer();
         Assert.True(button.activeSelf);
-        ZallalinSDK.MarkPaid("car4Unlock");
-        Garage.single.BuyCarDragEnd(3);
-        Garage.single.OnRealMoneyBuy();
-        EngineHost.Run(2);
-        Assert.False(button.activeSelf);
-        FirstPurchaseTipW tip = (FirstPurchaseTipW)WidgetManager.Instance.GetWidget(WidgetName.FirstPuechaseTipPanel);
-        Assert.True(tip.anim.gameObject.activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("FirstPurchaseReward"));
-        Assert.False(Offer().activeSelf);
-        ZallalinSDK.MarkPaid("car4Unlock");
-        Garage.single.BuyCarDragEnd(3);
-        Garage.single.OnRealMoneyBuy();
-        EngineHost.Run(2);
-        Assert.Null(WidgetManager.Instance.GetWidget(WidgetName.FirstPuechaseTipPanel));
-        Assert.DoesNotContain("Error", Log);
-    }
-
-    /// <summary>J46, C22: the panel lists the gift car, map 2 and a coin pack; each pays out only when billed and bought entries close.</summary>
-    [Fact]
-    public void OfferItemsAndRewards()
-    {
-        Played(3);
-        Offer();
         TopBarW bar = Find<TopBarW>();
         bar.OnFirstPuechaseClick();
         var items = bar.firstPurchase.purchaseFill.itemButtons;
@@ -71,10 +44,20 @@ public class PurchaseTests : GameTest
         items[2].OnPurchase();
         Assert.Equal(6000, Ui.User.money);
         Assert.False(ZallalinSDK.Instance().isAdmobBannerOpen);
+        EngineHost.Run(2);
+        Assert.False(button.activeSelf);
+        FirstPurchaseTipW tip = (FirstPurchaseTipW)WidgetManager.Instance.GetWidget(WidgetName.FirstPuechaseTipPanel);
+        Assert.True(tip.anim.gameObject.activeSelf);
+        Assert.False(Offer().activeSelf);
+        bar = Find<TopBarW>();
+        bar.OnFirstPuechaseClick();
+        items = bar.firstPurchase.purchaseFill.itemButtons;
         ZallalinSDK.MarkPaid("car7Unlock");
         items[0].OnPurchase();
         ZallalinSDK.MarkPaid("scene2Unlock");
         items[1].OnPurchase();
+        EngineHost.Run(2);
+        Assert.Null(WidgetManager.Instance.GetWidget(WidgetName.FirstPuechaseTipPanel));
         bar.OnFirstPuechaseClick();
         Assert.False(items[0].transform.Find("BuyButton").gameObject.activeSelf);
         Assert.True(items[1].transform.Find("mask").gameObject.activeSelf);
@@ -86,5 +69,6 @@ public class PurchaseTests : GameTest
         Assert.True(Ui.Data<GDECarData>("car7").isunlcok);
         Assert.True(Ui.Data<GDESceneData>("scene2").isunlcok);
         Assert.Equal(6000, Ui.User.money);
+        Assert.DoesNotContain("Error", Log);
     }
 }

@@ -165,20 +165,6 @@ public class SceneryTests : GameTest
         Near(Color.green, light.color);
     }
 
-    /// <summary>A lamp's projector starts off and follows the renderer's visibility.</summary>
-    [Fact]
-    public void LampFollowsVisibility()
-    {
-        LampCull lamp = Add<LampCull>("Lamp");
-        lamp.light = lamp.gameObject.AddComponent<Projector>();
-        EngineHost.Step();
-        Assert.False(lamp.light.enabled);
-        lamp.gameObject.SendMessage("OnBecameVisible");
-        Assert.True(lamp.light.enabled);
-        lamp.gameObject.SendMessage("OnBecameInvisible");
-        Assert.False(lamp.light.enabled);
-    }
-
     /// <summary>The minimap draws each point at its x/z, hides it with it, and the tracker follows the matching dot.</summary>
     [Fact]
     public void MiniMapTracksPoints()

@@ -16,13 +16,6 @@ static class Ui
     public static GameObject Tween(string name) => Object.FindObjectsOfType<Transform>().Select(t => t.root).Distinct()
         .SelectMany(r => r.gameObject.GetComponentsInChildren<UITween>(true)).First(t => t.tweenName == name).gameObject;
 
-    /// <summary>Billing afresh: drops unused paid marks of earlier tests (static, kept by EngineHost.Reset).</summary>
-    public static void FreshBilling()
-    {
-        System.Reflection.BindingFlags f = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
-        ((System.Collections.Generic.List<string>)typeof(ZallalinSDK).GetField("paid", f).GetValue(null)).Clear();
-    }
-
     public static string Info => Object.FindObjectOfType<InfoWindowsCtrl>().infoText.text;
 }
 

@@ -21,10 +21,10 @@ public class ZallalinSDK
         return instance ??= new ZallalinSDK();
     }
 
-    // Test-only: the next BillItem for this product succeeds (one mark pays one purchase). The game and player never call it.
+    // Test-only: the next BillItem for this product by this player (save folder) succeeds (one mark pays one purchase). The game and player never call it.
     public static void MarkPaid(string productId)
     {
-        paid.Add(productId);
+        paid.Add(EngineHost.PrefsFolder + productId);
     }
 
     public bool isAdmobInterstitialOpen
@@ -53,7 +53,7 @@ public class ZallalinSDK
 
     public void BillItem(ZallalinComponent target, string productId)
     {
-        if (!paid.Remove(productId))
+        if (!paid.Remove(EngineHost.PrefsFolder + productId))
         {
             return;
         }

@@ -95,6 +95,16 @@ public static partial class GameScenes
         return b;
     }
 
+    // The button's onClick as set in the scene; cover: the panel that lies over the button while it is shown.
+    static void Wire(Button b, Component target, string method, GameObject cover = null)
+    {
+        EngineHost.Listen(b.onClick, target, method);
+        if (cover)
+        {
+            b.gameObject.AddComponent<CoveredBy>().panel = cover;
+        }
+    }
+
     static ThreeStateButton Tab(string name, Transform parent)
     {
         ThreeStateButton t = Add<ThreeStateButton>(name, parent);
@@ -215,4 +225,10 @@ public class StartHidden : MonoBehaviour
     {
         gameObject.SetActive(false);
     }
+}
+
+// Layout: the panel that lies over this button while the panel is shown, so a tap hits the panel.
+public class CoveredBy : MonoBehaviour
+{
+    public GameObject panel;
 }

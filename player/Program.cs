@@ -1,9 +1,15 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Metadata;
+using System.Reflection.Metadata.Ecma335;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using eeGames.Widget;
 using Object = UnityEngine.Object;
 
 // The start: loads the title screen, runs the player loop and takes one command a line from stdin.
@@ -12,7 +18,13 @@ public static class Program
     const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
     // No button reaches these: only a paid purchase does (the billing callback and the rewards it hands out).
-    static readonly HashSet<string> PaidOnly = new HashSet<string> { "BuySucceeded", "FistPurchase", "CashReward", "CarReward", "MapReward", "firstPurchaseReward" };
+    static readonly HashSet<string> PaidOnly = new HashSet<string> { "BuySucceeded", "FistPurchase", "CashReward", "CarReward", "MapReward", "firstPurchaseReward", "CheckCheckFirstShowAction", "GetFirstPurchaseReward", "PlayAnim" };
+
+    // A Button's onClick: the calls set in the scene (EngineHost.Listen) and those the game's code adds.
+    static readonly FieldInfo SceneCalls = typeof(UnityEventBase).GetField("persistentCalls", All), AddedCalls = typeof(UnityEventBase).GetField("listeners", All);
+
+    // Where the Game assembly's debug symbols place its code: the game's own classes in src/, the library stand-ins in stubs/.
+    static readonly MetadataReader Symbols = MetadataReaderProvider.FromPortablePdbStream(File.OpenRead(Path.ChangeExtension(typeof(Garage).Assembly.Location, "pdb"))).GetMetadataReader();
 
     public static int Main()
     {
@@ -47,17 +59,19 @@ public static class Program
         return 0;
     }
 
-    static void Run(string[] w)
+    public static void Run(string[] w)
     {
         switch (w[0])
         {
             case "call":
                 Type type = TypeOf(w[1]);
                 int n = w.Length - 3;
-                MethodInfo m = type.GetMethods(All).FirstOrDefault(x => x.Name == w[2] && !x.IsStatic && !PaidOnly.Contains(x.Name) && x.GetParameters().Count(p => !p.IsOptional) <= n && x.GetParameters().Length >= n)
+                MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(x => x.Name == w[2] && InSrc(x) && !PaidOnly.Contains(x.Name) && x.GetParameters().Count(p => !p.IsOptional) <= n && x.GetParameters().Length >= n)
                     ?? throw new Exception("no method " + w[1] + "." + w[2] + " with " + n + " arguments");
                 object[] args = m.GetParameters().Select((p, i) => i < n ? Convert(w[i + 3], p.ParameterType) : p.DefaultValue).ToArray();
-                object result = m.Invoke(Find(type), args);
+                Component target = Find(type, w[1]);
+                Tap(target, m.Name);
+                object result = m.Invoke(target, args);
                 if (m.ReturnType != typeof(void))
                 {
                     Console.WriteLine(Show(result));
@@ -65,7 +79,7 @@ public static class Program
                 break;
             case "get":
                 Type t = TypeOf(w[1]);
-                object v = typeof(Component).IsAssignableFrom(t) ? Find(t) : null;
+                object v = typeof(Component).IsAssignableFrom(t) ? Find(t, w[1]) : null;
                 foreach (string name in w[2].Split('.'))
                 {
                     if (v is IList list && int.TryParse(name, out int index))
@@ -103,6 +117,7 @@ public static class Program
 
     static Type TypeOf(string name)
     {
+        name = name.Split('#')[0];
         foreach (Assembly a in new[] { typeof(Garage).Assembly, typeof(Object).Assembly })
         {
             Type t = a.GetTypes().FirstOrDefault(x => x.Name == name);
@@ -114,8 +129,8 @@ public static class Program
         throw new Exception("no type " + name);
     }
 
-    // The live component of that type: an active one first, else an inactive one under an active root.
-    static Component Find(Type type)
+    // The live components of that type: active ones first, then inactive ones under an active root, each in scene order.
+    static List<Component> Live(Type type)
     {
         MethodInfo inChildren = typeof(GameObject).GetMethod("GetComponentsInChildren").MakeGenericMethod(type);
         List<Component> found = new List<Component>();
@@ -123,7 +138,68 @@ public static class Program
         {
             found.AddRange(((IEnumerable)inChildren.Invoke(root.gameObject, new object[] { true })).Cast<Component>());
         }
-        return found.OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1).FirstOrDefault() ?? throw new Exception("no live " + type.Name);
+        return found.OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1).ToList();
+    }
+
+    // "Type#n": the n-th live component of that type; "Type": the first.
+    static Component Find(Type type, string name)
+    {
+        int n = name.Contains('#') ? int.Parse(name.Split('#')[1]) : 1;
+        return Live(type).ElementAtOrDefault(n - 1) ?? throw new Exception("no live " + name);
+    }
+
+    // A method wired to buttons runs only if one of them can be tapped: shown, and not under a shown panel (CoveredBy).
+    // The tap lands once the panels that hold or cover the button have stopped moving (their show or hide tween).
+    static void Tap(Component target, string method)
+    {
+        Component hidden = null;
+        foreach (Button b in Live(typeof(Button)).Cast<Button>().Where(b => Calls(b.onClick, target, method)))
+        {
+            GameObject cover = b.GetComponent<CoveredBy>()?.panel;
+            while (Moving(b.gameObject) || Moving(cover))
+            {
+                EngineHost.Step();
+            }
+            if (b.gameObject.activeInHierarchy && !(cover && cover.activeInHierarchy))
+            {
+                return;
+            }
+            hidden ??= b;
+        }
+        if (hidden != null)
+        {
+            throw new Exception("the button " + hidden.name + (hidden.gameObject.activeInHierarchy ? " is covered by " + hidden.GetComponent<CoveredBy>().panel.name : " is hidden"));
+        }
+    }
+
+    static bool InSrc(MethodInfo m)
+    {
+        if (m.Module != typeof(Garage).Module)
+        {
+            return false;
+        }
+        DocumentHandle d = Symbols.GetMethodDebugInformation(MetadataTokens.MethodDefinitionHandle(m.MetadataToken)).Document;
+        string file = d.IsNil ? "" : Symbols.GetString(Symbols.GetDocument(d).Name);
+        return file.LastIndexOf("/src/") > file.LastIndexOf("/stubs/");
+    }
+
+    static bool Calls(UnityEventBase e, Component target, string method)
+    {
+        return ((IEnumerable)SceneCalls.GetValue(e)).Cast<object>().Any(c => c.GetType().GetField("target").GetValue(c) == (object)target && (string)c.GetType().GetField("method").GetValue(c) == method)
+            || ((List<Delegate>)AddedCalls.GetValue(e)).Any(d => d.Target == (object)target && d.Method.Name == method);
+    }
+
+    // A UITween on the object or above it is playing.
+    static bool Moving(GameObject go)
+    {
+        for (Transform t = go ? go.transform : null; t; t = t.parent)
+        {
+            if (t.GetComponent<UITween>() is UITween u && u.isTweening)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     static GameObject Named(string name)
@@ -133,6 +209,10 @@ public static class Program
 
     static object Convert(string s, Type t)
     {
+        if (s == "null" && !t.IsValueType)
+        {
+            return null;
+        }
         if (t == typeof(GameObject))
         {
             return Named(s);

@@ -70,6 +70,12 @@ public static partial class GameScenes
         {
             Tween(t, r);
         }
+        Wire(g.cashBuyCarButton, g, "BuyCar", r.Find("OnlyMoney").gameObject);
+        Wire(g.realMoneyBuyCarButton, g, "OnRealMoneyBuy");
+        Wire(g.claimCarButton, g, "OnGiftCarClaim");
+        Wire(Btn("Upgrade", r.Find("UpgradeButton")), g, "OnClickUpdate");
+        Wire(Btn("AdUpgrade", r.Find("UpgradeButton")), g, "OnFullUpdate");
+        Wire(Btn("Play", r), g, "Play", carLock.gameObject);
         Kit(g);
 
         Transform top = Go("TopBar").transform;

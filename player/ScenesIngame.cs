@@ -242,6 +242,10 @@ public static partial class GameScenes
             Tween(t, u);
         }
         Kit(ui);
+        Wire(ui.collectTrashButton, rule, "CollectTrashButtonClick");
+        Wire(ui.arcShapeActionButton, rule, "ArcShapeActionButtonClick");
+        Wire(ui.clearTrashButton, rule, "ClearTrashButtonClick");
+        Wire(ui.skipButton, rule, "OnSkipTrashmasterAnimation");
 
         Kit(Add<OiShowlPanel>("OilPanel", u));
         Kit(Add<FreeModHit>("FreeModHit", u));
@@ -273,6 +277,7 @@ public static partial class GameScenes
         WatchADsGetRewardNoWait w = Kit(Add<WatchADsGetRewardNoWait>("WatchAdSkipLevelButton", panel));
         w.keyWord = "SkipLevel";
         Tween("WatchAdSkipLevelButton", w.transform);
+        Wire(w.watchAdButton, w, "OnWatchVideo");
         EngineHost.Listen(w.OnReward, w.gameObject.AddComponent<NextLevelIsUnlock>(), "SkipLevel");
     }
 }

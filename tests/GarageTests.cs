@@ -149,6 +149,26 @@ public class GarageTests : GameTest
         Assert.False(Ui.Tween("UpgradeButton").activeSelf);
     }
 
+    /// <summary>The player's call taps what a player can: no engine or paid-only method, no hidden or covered button.</summary>
+    [Fact]
+    public void PlayerCallsOnlyWhatCanBeTapped()
+    {
+        Garage g = Open();
+        string Refused(string command) => Assert.Throws<System.Exception>(() => Program.Run(command.Split(' '))).Message;
+        Assert.StartsWith("no method", Refused("call Garage Invoke firstPurchaseReward 0"));
+        Assert.StartsWith("no method", Refused("call FirstPurchaseSingleton GetFirstPurchaseReward"));
+        Assert.StartsWith("no method", Refused("call UITween SetHide"));
+        Program.Run(new[] { "call", "Garage", "BuyCarDragEnd", "3" });
+        Assert.Equal("the button CashBuyCar is covered by OnlyMoney", Refused("call Garage BuyCar"));
+        Assert.Equal("the button Play is covered by CarLock", Refused("call Garage Play"));
+        Assert.Equal("the button ClaimCar is hidden", Refused("call Garage OnGiftCarClaim"));
+        Assert.False(g.GetNowCar().isunlcok);
+        Program.Run(new[] { "call", "Garage", "BuyCarDragEnd", "1" });
+        Program.Run(new[] { "call", "Garage", "BuyCar" });
+        Program.Run(new[] { "call", "Garage", "Play" });
+        Assert.Equal("car2", Ui.User.nowcar);
+    }
+
     /// <summary>J15, C9: a gift car offers only its claim button, which opens the first-purchase panel; the first purchase unlocks it.</summary>
     [Fact]
     public void GiftCarUnlockedByFirstPurchase()

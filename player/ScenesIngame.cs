@@ -244,6 +244,10 @@ public static partial class GameScenes
             Tween(t, u);
         }
         Kit(ui);
+        Wire(ui.collectTrashButton, rule, "CollectTrashButtonClick");
+        Wire(ui.arcShapeActionButton, rule, "ArcShapeActionButtonClick");
+        Wire(ui.clearTrashButton, rule, "ClearTrashButtonClick");
+        Wire(ui.skipButton, rule, "OnSkipTrashmasterAnimation");
 
         Kit(Add<OiShowlPanel>("OilPanel", u)).warmingFloat = 20;
         Kit(Add<FreeModHit>("FreeModHit", u));
@@ -275,6 +279,7 @@ public static partial class GameScenes
         WatchADsGetRewardNoWait w = Kit(Add<WatchADsGetRewardNoWait>("WatchAdSkipLevelButton", panel));
         w.keyWord = "SkipLevel";
         Tween("WatchAdSkipLevelButton", w.transform);
+        Wire(w.watchAdButton, w, "OnWatchVideo");
         EngineHost.Listen(w.OnReward, w.gameObject.AddComponent<NextLevelIsUnlock>(), "SkipLevel");
     }
 }

@@ -11,7 +11,8 @@ public static partial class GameScenes
         for (int i = 1; i <= 60; i++)
         {
             string name = "Level" + i;
-            EngineHost.Prefabs["Level/" + name] = () => Level(name).gameObject;
+            int n = i;
+            EngineHost.Prefabs["Level/" + name] = () => Levels(Level(name), n).gameObject;
         }
         EngineHost.Prefabs["Level/FreeMode"] = FreeMode;
         for (int i = 1; i <= 8; i++)
@@ -55,12 +56,7 @@ public static partial class GameScenes
         Go("TargetbackwardPoint", r).transform.localPosition = new Vector3(0, 0, -3);
         c.initNode = Add<InitTrashmaterNode>("Start", r);
         GuidePointNode toBin = Guide("GuideBin", r, new Vector3(0, 0, 10));
-        TrashcanControl bin = Add<TrashcanControl>("Bin", r);
-        bin.transform.localPosition = new Vector3(3, 0, 10);
-        bin.gameObject.AddComponent<Collider>();
-        bin.trashWeight = 40;
-        bin.trashcanTriggerTransform = Go("Trigger", bin.transform).transform;
-        bin.currentTrash = Go("Trash", bin.transform);
+        Bin("Bin", r, new Vector3(3, 0, 10), 40);
         GuidePointNode toDump = Guide("GuideDump", r, new Vector3(20, 0, 30));
         NotificationNode dump = Add<NotificationNode>("Dump", r);
         dump.notificationName = "ClearTrash";
@@ -76,6 +72,7 @@ public static partial class GameScenes
         g.transform.localPosition = at;
         g.gameObject.AddComponent<Collider>();
         g.view = Go("view", g.transform);
+        g.view.AddComponent<MiniMapPoint>().type = MiniMapPoint.MiniPointType.Target;
         return g;
     }
 
@@ -123,6 +120,7 @@ public static partial class GameScenes
             root.AddComponent<PathWalker>();
             root.AddComponent<VehiclePositionAiControl>();
             Go("ParkCube", root.transform).AddComponent<Collider>();
+            root.AddComponent<MiniMapPoint>().type = MiniMapPoint.MiniPointType.Player;
         }
         return root;
     }
@@ -136,6 +134,10 @@ public static partial class GameScenes
         m.connectedTrashcanParentTransform = Go("Hook", r).transform;
         m.connectedTrashcanParentTransform.localPosition = new Vector3(0, 0, -2);
         m.clampFrameTransform = Go("ClampFrame", r).transform;
+        m.carClampFrameConfigureList.Add(new ClampFrameConfigure { carNames = { "car1", "car2", "car3", "car4" }, targetPosition = new Vector3(0, 1, -1) });
+        m.carClampFrameConfigureList.Add(new ClampFrameConfigure { carNames = { "car5", "car6", "car7", "car8" }, targetPosition = new Vector3(0, 1.5f, -1.5f) });
+        JointItemTargetPercentControl lid = Add<JointItemTargetPercentControl>("Lid", r);
+        lid.itemList.Add(Joint("LidJoint", lid.transform));
         m.trashRandom = Add<TrashRandom>("TrashTypes", r);
         m.trashRandom.trashTypes.Add(Go("Trash1", m.trashRandom.transform, false));
         m.trashRandom.trashTypes.Add(Go("Trash2", m.trashRandom.transform, false));
@@ -254,6 +256,7 @@ public static partial class GameScenes
         ctrl.yess = new[] { Go("Ctrl1", ctrl.transform), Go("Ctrl2", ctrl.transform), Go("Ctrl3", ctrl.transform) };
         Kit(ctrl);
         Kit(Add<DirCtrl>("DirCtrl", u)).button = Add<CnControls.DpadAxis>("Dpad", u);
+        IngameParts(ui);
     }
 
     static GameObject Panel(string name, Transform parent, params string[] tweens)

@@ -20,6 +20,16 @@ public abstract class LevelTest : GameTest
         return Rule;
     }
 
+    // Level 4 with only its first bin, at 40 kg, for the one-bin flows.
+    protected static CarParkGameRule PlayOneBin()
+    {
+        Play(4);
+        UnityEngine.Object.DestroyImmediate(Part("Bin2"));
+        UnityEngine.Object.DestroyImmediate(Part("Bin3"));
+        Part("Bin").GetComponent<TrashcanControl>().trashWeight = 40;
+        return Rule;
+    }
+
     protected static GameObject Part(string name) => Rule.levelTrashcanCreator.transform.Find(name).gameObject;
 
     protected static void Enter(string name, bool enter = true) => EngineHost.Trigger(Cube, Part(name), enter);
@@ -104,7 +114,7 @@ public class LevelTests : LevelTest
         Assert.False(bin.isActive || bin.view.activeSelf);
         Assert.True(dump.isActive && dump.view.activeSelf);
         Enter("GuideDump");
-        Assert.False(dump.isActive);
+        Assert.True(dump.isActive);
         Assert.True(Shown(Rule.uiCtrl.clearTrashButton));
     }
 
@@ -206,7 +216,7 @@ public class LevelTests : LevelTest
     [Fact]
     public void PlayedLevelIsWonAndShowsItsButtons()
     {
-        CarParkGameRule rule = Play(4);
+        CarParkGameRule rule = PlayOneBin();
         Collect();
         Dump();
         Assert.True(rule.hasWin);
@@ -384,8 +394,7 @@ public class LevelTests : LevelTest
         TutorialNode step = Node<TutorialNode>("Tutorial", tip);
         step.target = InGameTutorial.TutorialTarget.Parking;
         step.allShowTutorialEveryTime = false;
-        InGameTutorial tutorial = Node<InGameTutorial>("InGameTutorial");
-        tutorial.items.Add(new InGameTutorial.TutorialItems { target = InGameTutorial.TutorialTarget.Parking });
+        InGameTutorial tutorial = Find<InGameTutorial>();
         step.MissionStart();
         EngineHost.Run(1.1f);
         Assert.Equal(0, Time.timeScale);

@@ -10,7 +10,7 @@ public class TruckTests : LevelTest
     [Fact]
     public void CollectMovesTheBinsWeightIntoTheTruck()
     {
-        CarParkGameRule rule = Play(4);
+        CarParkGameRule rule = PlayOneBin();
         TrashcanControl bin = Part("Bin").GetComponent<TrashcanControl>();
         Enter("Bin");
         Assert.True(Shown(rule.uiCtrl.collectTrashButton));
@@ -42,7 +42,7 @@ public class TruckTests : LevelTest
     [Fact]
     public void DumpDeliversTheLoadAndWins()
     {
-        CarParkGameRule rule = Play(4);
+        CarParkGameRule rule = PlayOneBin();
         Collect();
         Vector3 at = rule.userCar.transform.position;
         Enter("GuideBin");
@@ -60,19 +60,17 @@ public class TruckTests : LevelTest
         Assert.False(rule.trashmaster.isOpenCapClampState);
     }
 
-    /// <summary>J31 and J30: with two heavy bins the truck fills up, the hints tell to dump, and a partial dump does not win.</summary>
+    /// <summary>J31 and J30: with the level's three 50 kg bins the truck fills up, the hints tell to dump, and a partial dump does not win.</summary>
     [Fact]
     public void CapacityHintsAndPartialDump()
     {
         CarParkGameRule rule = Play(4);
-        TrashcanControl second = Node<TrashcanControl>("Bin2");
-        second.trashcanTriggerTransform = second.transform;
-        Part("Bin").GetComponent<TrashcanControl>().trashWeight = second.trashWeight = 100;
         Text tip = rule.trashmasterCapacityTips.infoTextMesh;
         Collect();
+        Collect("Bin2");
         EngineHost.Run(1.1f);
         Assert.Equal("Time to clear the trash!", tip.text);
-        Enter("Bin2");
+        Enter("Bin3");
         Assert.False(Shown(rule.uiCtrl.collectTrashButton));
         EngineHost.Run(0.1f);
         Assert.Equal("Not enough space for the next trashcan!", tip.text);
@@ -82,7 +80,7 @@ public class TruckTests : LevelTest
         Assert.False(rule.hasWin);
         Assert.True(rule.trashmaster.isOpenCapClampState);
         Assert.True(rule.userCar.canControl);
-        Collect("Bin2");
+        Collect("Bin3");
         Dump();
         Assert.True(rule.hasWin);
     }
@@ -104,7 +102,7 @@ public class TruckTests : LevelTest
     [Fact]
     public void SkipFastForwardsTheAnimation()
     {
-        CarParkGameRule rule = Play(4);
+        CarParkGameRule rule = PlayOneBin();
         Enter("Bin");
         rule.CollectTrashButtonClick();
         EngineHost.Run(1.1f);

@@ -12,7 +12,7 @@ public static partial class GameScenes
         {
             string name = "Level" + i;
             int n = i;
-            EngineHost.Prefabs["Level/" + name] = () => Levels(Level(name), n).gameObject;
+            EngineHost.Prefabs["Level/" + name] = () => Levels(Level(name, n % 5 != 0), n).gameObject;
         }
         EngineHost.Prefabs["Level/FreeMode"] = FreeMode;
         for (int i = 1; i <= 8; i++)
@@ -47,16 +47,19 @@ public static partial class GameScenes
         EngineHost.Prefabs["PPAddCanvas"] = () => Go("PPAddCanvas");
     }
 
-    // The plain level: start node -> guide point at the bin -> guide point at the dump -> "ClearTrash"; one bin. The
-    // truck posts "MissionComplete" once the bin's trash is dumped.
-    static TrashcanCreator Level(string name)
+    // The plain level: start node -> guide point at the bin -> guide point at the dump -> "ClearTrash"; one bin (none in a
+    // car park). The truck posts "MissionComplete" once the bin's trash is dumped.
+    static TrashcanCreator Level(string name, bool bin = true)
     {
         TrashcanCreator c = Add<TrashcanCreator>(name);
         Transform r = c.transform;
         Go("TargetbackwardPoint", r).transform.localPosition = new Vector3(0, 0, -3);
         c.initNode = Add<InitTrashmaterNode>("Start", r);
         GuidePointNode toBin = Guide("GuideBin", r, new Vector3(0, 0, 10));
-        Bin("Bin", r, new Vector3(3, 0, 10), 40);
+        if (bin)
+        {
+            Bin("Bin", r, new Vector3(3, 0, 10), 40);
+        }
         GuidePointNode toDump = Guide("GuideDump", r, new Vector3(20, 0, 30));
         NotificationNode dump = Add<NotificationNode>("Dump", r);
         dump.notificationName = "ClearTrash";
@@ -138,6 +141,9 @@ public static partial class GameScenes
         m.carClampFrameConfigureList.Add(new ClampFrameConfigure { carNames = { "car5", "car6", "car7", "car8" }, targetPosition = new Vector3(0, 1.5f, -1.5f) });
         JointItemTargetPercentControl lid = Add<JointItemTargetPercentControl>("Lid", r);
         lid.itemList.Add(Joint("LidJoint", lid.transform));
+        Slider lever = Add<Slider>("LidSlider", lid.transform);
+        lever.maxValue = 100;
+        lever.value = 100;
         m.trashRandom = Add<TrashRandom>("TrashTypes", r);
         m.trashRandom.trashTypes.Add(Go("Trash1", m.trashRandom.transform, false));
         m.trashRandom.trashTypes.Add(Go("Trash2", m.trashRandom.transform, false));

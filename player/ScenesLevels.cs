@@ -28,7 +28,6 @@ public static partial class GameScenes
         }
         if (n % 5 == 0)
         {
-            Object.DestroyImmediate(r.Find("Bin").gameObject);
             c.initNode.nextNodes = new System.Collections.Generic.List<MissionNode> { Park(r) };
         }
         else if (n >= 3)
@@ -153,8 +152,10 @@ public static partial class GameScenes
         RideTriger ride = Add<RideTriger>("RideTriger");
         ride.transform.position = new Vector3(4, 0, 2);
         ride.car = car;
-        GoUpTriger up = ride.gameObject.AddComponent<GoUpTriger>();
+        // Switched off: CarParkGameRule's ride handlers read the note's sender as a RideTriger and fail on GoUpTriger's.
+        GoUpTriger up = Add<GoUpTriger>("GoUpTriger", car.transform);
         up.car = car;
+        up.enabled = false;
         Scenery();
     }
 

@@ -296,7 +296,7 @@ public class LevelTests : LevelTest
     public void DeathZoneEndsTheLevel()
     {
         CarParkGameRule rule = Play(4, 0.1f);
-        GameObject zone = Node<DeadZone>("DeadZone").gameObject;
+        GameObject zone = Part("DeadZone");
         EngineHost.Trigger(new GameObject("Other"), zone, true);
         Assert.False(rule.isFail);
         EngineHost.Trigger(Cube, zone, false);

@@ -185,11 +185,8 @@ public class TruckTests : LevelTest
     public void RideAndUnrideKeys()
     {
         CarParkGameRule rule = Play(4, 0.1f);
-        RideTriger ride = new GameObject("Ride").AddComponent<RideTriger>();
-        ride.transform.position = new Vector3(4, 0, 2);
-        ride.car = new GameObject("Car");
-        VehicleController vehicle = ride.car.AddComponent<VehicleController>();
-        vehicle.isCanUse = false;
+        RideTriger ride = Find<RideTriger>();
+        VehicleController vehicle = ride.car.GetComponent<VehicleController>();
         EngineHost.PressKey(KeyCode.V);
         EngineHost.Run(1.1f);
         Assert.True(vehicle.isCanUse);

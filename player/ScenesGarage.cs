@@ -54,7 +54,7 @@ public static partial class GameScenes
         g.CarControl = Scroller<BuyCarControl>("BuyCarScroller", r, g, "BuyCar");
         g.paintItemControl = Scroller<PaintItemControl>("PaintScroller", r, g, "Paint");
         g.wheelControl = Scroller<WheelItemControl>("WheelScroller", r, g, "Wheel");
-        Scroller<TrashmasterItemControl>("TrashmasterScroller", r, g, "Trashmaster");
+        g.trashmasterControl = Scroller<TrashmasterItemControl>("TrashmasterScroller", r, g, "Trashmaster");
         g.buyCarScroller = g.CarControl.scroller;
         g.paintScroller = g.paintItemControl.scroller;
         g.wheelScroller = g.wheelControl.scroller;

@@ -277,6 +277,9 @@ public class CarParkGameRule : MonoBehaviour {
 		levelTrashcanCreator.LevelInit();
 
 		levelMissionInfo.Init();
+		// The new level's chain starts where the truck is; it is not moved to the start node.
+		levelTrashcanCreator.initNode.setPosition = false;
+		levelTrashcanCreator.initNode.MissionStart();
 		
 		
 		

@@ -13,8 +13,10 @@ public class FirstPurchaseSingleton : MonoBehaviour
 
 	void Start ()
 	{
-		// The first instance survives scene loads, and any later copy destroys itself at Start.
+		// The first instance survives scene loads, and any later copy hands it this scene's reward
+		// wiring and destroys itself at Start.
 		if (_instance) {
+			_instance.firstShowAction = firstShowAction;
 			DestroyImmediate (gameObject);
 			return;
 		}

@@ -65,6 +65,7 @@ public class Garage : ZallalinComponent
     public BuyCarControl CarControl;
     public PaintItemControl   paintItemControl;
     public WheelItemControl   wheelControl;
+    public TrashmasterItemControl trashmasterControl;
 
     public Button cashBuyCarButton;
     public Button realMoneyBuyCarButton;
@@ -167,7 +168,7 @@ public class Garage : ZallalinComponent
 
     /// <summary>
     /// The scroller reports the centred cell index, which becomes the selected car; the page and
-    /// the paint and wheel lists are then rebuilt for that car.
+    /// the paint, wheel and body lists are then rebuilt for that car.
     /// </summary>
     public void BuyCarDragEnd(int index)
     {
@@ -177,6 +178,7 @@ public class Garage : ZallalinComponent
         FreashPage();
         paintItemControl.FreshView(true);
         wheelControl.FreshView(true);
+        trashmasterControl.FreshView(true);
     }
 
     public void PaintDragEnd(int index)
@@ -198,12 +200,12 @@ public class Garage : ZallalinComponent
     public void TrashmasterDragEnd(int index)
     {
         GDETrashmasterData data = cars[nowCar].trashmaster_list[index];
-        int minNumber = Mathf.Max(0, wheelScroller.centerDestNumber - 1);
+        int minNumber = Mathf.Max(0, trashmasterControl.scroller.centerDestNumber - 1);
         // The upper bound is clamped to the last active view so i never goes past activeCellViews.
-        int maxNumber = Mathf.Min(wheelScroller.centerDestNumber + 1, wheelScroller.activeCellViews.Count - 1);
+        int maxNumber = Mathf.Min(trashmasterControl.scroller.centerDestNumber + 1, trashmasterControl.scroller.activeCellViews.Count - 1);
         for (int i = minNumber; i <= maxNumber; i++)
         {
-            TrashmasterItemView view = (wheelScroller.activeCellViews[i] as TrashmasterItemView);
+            TrashmasterItemView view = (trashmasterControl.scroller.activeCellViews[i] as TrashmasterItemView);
             if (view._data.Key == data.Key)
             {
                 view.OnClick();

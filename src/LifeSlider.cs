@@ -22,6 +22,8 @@ public class LifeSlider : MonoBehaviour {
     {
         // Registers for the OnBuy notification, which opens the PPAddCanvas prefab.
         NotificationCenter.DefaultCenter.AddObserver(this, "OnBuy");
+        // Writes "playerLife" from the saved lives, so the cells show the lives the player has.
+        PPAdder.GetSington().AddPlayerLife(0);
         if (PlayerPrefs.GetInt("RealMoneyBuyPP")==1)
         {
             PPAdder.GetSington().AddPlayerLife(10);

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The minimap: a dot for each registered point, placed at its world x/z times mapScale and shown
-/// while the point is active, over the day or the night map.
+/// The minimap: a dot for each registered point, placed at its world x/z times mapScale (when added
+/// and every frame) and shown while the point is active, over the day or the night map.
 /// </summary>
 public class MiniMap : MonoBehaviour
 {
@@ -25,6 +25,7 @@ public class MiniMap : MonoBehaviour
         dot.transform.parent = transform;
         point.inMiniMapUI = dot;
         points.Add(point);
+        Update();
     }
 
     void Update()

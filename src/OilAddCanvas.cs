@@ -144,7 +144,8 @@ public class OilAddCanvas : ZallalinComponent
 	{
         MasterAudio.PlaySound("Buy");
         OilAdder.GetSington().WatchADsdPlayerLife(watchAdAwardPesent);
-        CarParkGameRule.single.userCar.canControl = true;
+        if (CarParkGameRule.single)
+            CarParkGameRule.single.userCar.canControl = true;
         OnClose();
         if (GoogleAnalyticsV4.instance)
         {
@@ -157,7 +158,8 @@ public class OilAddCanvas : ZallalinComponent
         {
             Main.PayMoeny(oilPayMoney, true);
             OilAdder.GetSington().WatchADsdPlayerLife(watchAdAwardPesent);
-            CarParkGameRule.single.userCar.canControl = true;
+            if (CarParkGameRule.single)
+                CarParkGameRule.single.userCar.canControl = true;
             OnClose();
         }
     }

@@ -297,7 +297,7 @@ public class GarageTests : GameTest
         Ui.Data<GDELevelData>("level3").isunlcok = true;
         Ui.Data<GDELevelData>("level3").nowStars = 2;
         LevelSelect w = Levels();
-        Assert.Equal(60, w.levelButtons.Count);
+        Assert.Equal(30, w.levelButtons.Count);
         Assert.Equal(2, w.levelButtons[2].starCount);
         w.levelButtons[1].OnClick();
         EngineHost.Run(3);
@@ -328,18 +328,18 @@ public class GarageTests : GameTest
         maps.OnSelectScene(0);
         EngineHost.Run(0.5f);
         Assert.Equal("scene1", Ui.User.nowscene);
-        Assert.Equal(60, Find<LevelSelect>().levelButtons.Count);
+        Assert.Equal(30, Find<LevelSelect>().levelButtons.Count);
     }
 
     /// <summary>J24, C4: the last page of levels opens for its coin price; too few coins or cancel leave it locked.</summary>
     [Fact]
     public void UnlockExtraLevelPage()
     {
-        Ui.Data<GDELevelData>("level49").isunlcok = true;
+        Ui.Data<GDELevelData>("level25").isunlcok = true;
         LevelSelect w = Levels();
         LevelIconAdditionLock page = w.additionLockList[0];
         Assert.True(page.lockImage.activeSelf);
-        Assert.True(w.levelButtons[48].islock);
+        Assert.True(w.levelButtons[24].islock);
         w.ShowAdditionLevelUnlockConfirm(page);
         Assert.Equal("500", w.confirmDialogPriceText.text);
         w.HideAdditionLevelUnlockConfirm();
@@ -355,12 +355,12 @@ public class GarageTests : GameTest
         w.OnAdditionLevelUnlock();
         Assert.Equal(500, Ui.User.money);
         Assert.False(w.additionUnlockConfirmRoot.activeSelf);
-        Assert.False(w.levelButtons[48].islock);
-        Assert.True(w.levelButtons[49].islock);
+        Assert.False(w.levelButtons[24].islock);
+        Assert.True(w.levelButtons[25].islock);
         Restart();
         w = Levels();
         Assert.False(w.additionLockList[0].lockImage.activeSelf);
-        Assert.False(w.levelButtons[48].islock);
+        Assert.False(w.levelButtons[24].islock);
     }
 
     /// <summary>J25: with the offer shown, the garage points at it once; the pointer opens the first-purchase panel.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for DarkTonic MasterAudio: sound and playlist calls play nothing; the playlist state and the mute settings are kept.
+// Stand-in for DarkTonic MasterAudio: sound and playlist calls play nothing; the playlist state, its playing clip and the mute settings are kept.
 using UnityEngine;
 
 namespace DarkTonic.MasterAudio
@@ -6,6 +6,9 @@ namespace DarkTonic.MasterAudio
     public static class MasterAudio
     {
         static PlaylistController controller;
+
+        // The stand-in has no audio files: every playlist counts this many clips.
+        const int PlaylistClips = 3;
 
         // Lives on a kept object, made again on first use after it was destroyed.
         public static PlaylistController OnlyPlaylistController
@@ -34,14 +37,18 @@ namespace DarkTonic.MasterAudio
         {
             OnlyPlaylistController.PlaylistName = playlistName;
             OnlyPlaylistController.PlaylistState = PlaylistController.PlaylistStates.Playing;
+            OnlyPlaylistController.ClipIndex = 0;
         }
 
+        // Another clip than the one playing.
         public static void TriggerRandomPlaylistClip()
         {
+            OnlyPlaylistController.ClipIndex = (OnlyPlaylistController.ClipIndex + Random.Range(1, PlaylistClips)) % PlaylistClips;
         }
 
         public static void TriggerNextPlaylistClip()
         {
+            OnlyPlaylistController.ClipIndex = (OnlyPlaylistController.ClipIndex + 1) % PlaylistClips;
         }
 
         public static void StopAllPlaylists()
@@ -77,6 +84,8 @@ namespace DarkTonic.MasterAudio
 
         public string PlaylistName { get; set; } = "";
         public PlaylistStates PlaylistState { get; set; }
+        // Which clip of the playlist plays.
+        public int ClipIndex { get; set; }
     }
 
     // The mute settings, kept in PlayerPrefs so they survive a restart.

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class FreeModeTests : GameTest
+public class FreeModeTests : LevelTest
 {
     static GDEUserDataData Data => Main.Sington().GetUserData();
 
@@ -46,6 +46,26 @@ public class FreeModeTests : GameTest
         EngineHost.Run(5);
         Assert.NotEqual(GameState.fail, rule.gameState);
         Assert.DoesNotContain("Time Out!", Log);
+        Assert.DoesNotContain("Error", Log);
+    }
+
+    /// <summary>J41: each new level's mission chain starts where the truck stands, so the second and third missions pay when played.</summary>
+    [Fact]
+    public void LaterMissionsArePlayable()
+    {
+        StartFreeMode();
+        for (int mission = 1; mission <= 3; mission++)
+        {
+            int money = Money;
+            Rule.userCar.transform.position = new Vector3(7, 0, 7);
+            Collect();
+            Enter("GuideBin");
+            Enter("GuideDump");
+            Assert.True(Shown(Rule.uiCtrl.clearTrashButton));
+            Dump();
+            Assert.Equal(money + 100, Money);
+            Assert.Equal(7, Rule.userCar.transform.position.z, 2);
+        }
         Assert.DoesNotContain("Error", Log);
     }
 

@@ -119,6 +119,26 @@ public class FuelTests : GameTest
         Assert.False(canvas);
     }
 
+    /// <summary>J43, J44: on the Garage gauge's panel, fuel bought by ad or coins is added and the panel closes.</summary>
+    [Fact]
+    public void GaragePanelAddsFuelAndCloses()
+    {
+        PlayerPrefs.SetInt("IsFreeMode", 1);
+        Data.gameOil = 0;
+        Load("Garage");
+        Find<OiShowlPanel>().OnBuyOil();
+        EngineHost.Step();
+        Find<OilAddCanvas>().WatchReward.OnClick();
+        EngineHost.Step();
+        Find<OiShowlPanel>().OnBuyOil();
+        EngineHost.Step();
+        Find<OilAddCanvas>().CashBuy();
+        EngineHost.Step();
+        Assert.Equal(100, Data.gameOil);
+        Assert.Null(Find<OilAddCanvas>());
+        Assert.DoesNotContain("Error", Log);
+    }
+
     /// <summary>Real money: nothing unpaid; paid fills the tank, stops draining, removes ads and shows the infinity gauge.</summary>
     [Fact]
     public void RealMoneyFillsTankForGood()
@@ -167,12 +187,8 @@ public class FuelTests : GameTest
         Assert.Equal(15, Data.gameOil);
     }
 
-    /// <summary>Lives bar: cells follow the saved lives, a life comes back every 600 s, a paid refill fills up, "OnBuy" opens the refill panel.</summary>
-    [Fact]
-    public void LivesBarFollowsLivesAndRefills()
+    static LifeSlider LivesBar()
     {
-        Data.gamePP = 3;
-        PlayerPrefs.SetInt("playerLife", 3);
         GameObject bar = new GameObject("LifeBar");
         bar.SetActive(false);
         LifeSlider slider = bar.AddComponent<LifeSlider>();
@@ -185,6 +201,23 @@ public class FuelTests : GameTest
         slider.timeText = new GameObject("Time").AddComponent<Text>();
         bar.SetActive(true);
         EngineHost.Run(1);
+        return slider;
+    }
+
+    /// <summary>J47: a new player's bar shows the 5 lives the player has.</summary>
+    [Fact]
+    public void LivesBarShowsNewPlayersLives()
+    {
+        Assert.Equal(5, Array.FindAll(LivesBar().cells, c => c.enabled).Length);
+    }
+
+    /// <summary>Lives bar: cells follow the saved lives, a life comes back every 600 s, a paid refill fills up, "OnBuy" opens the refill panel.</summary>
+    [Fact]
+    public void LivesBarFollowsLivesAndRefills()
+    {
+        Data.gamePP = 3;
+        PlayerPrefs.SetInt("playerLife", 3);
+        LifeSlider slider = LivesBar();
         Assert.Equal(3, Array.FindAll(slider.cells, c => c.enabled).Length);
         Assert.Equal("09:59", slider.timeText.text);
         EngineHost.Run(600);

@@ -265,6 +265,20 @@ public class GarageTests : GameTest
         Assert.Equal("trashmaster1", Ui.Data<GDECarData>("car1").temp_master.Key);
     }
 
+    /// <summary>J20: the body list follows the car on show; the body chosen for car 2 is the one its level spawns.</summary>
+    [Fact]
+    public void BodyListFollowsCarIntoLevel()
+    {
+        Garage g = Show(1);
+        g.BuyCar();
+        g.TrashmasterDragEnd(0);
+        EnhancedUI.EnhancedScroller.EnhancedScroller bodies = g.trashmasterControl.scroller;
+        ((TrashmasterItemView)bodies.activeCellViews[bodies.centerNumber]).OnClick();
+        g.Play();
+        Load("ingame");
+        Assert.Equal("trashmaster2(Clone)", Find<TrashmasterBehaviourControl>().name);
+    }
+
     /// <summary>J21: Play saves the chosen car and opens the level panel; in free mode it goes straight to play.</summary>
     [Fact]
     public void PlaySavesCarAndOpensLevels()

@@ -52,6 +52,41 @@ public class PurchaseTests : GameTest
         Assert.DoesNotContain("Error", Log);
     }
 
+    /// <summary>J15, J46: a first purchase on a later Garage visit still hands out the gift car.</summary>
+    [Fact]
+    public void FirstPurchaseOnLaterVisitUnlocksGiftCar()
+    {
+        Played(3);
+        Offer();
+        Offer();
+        ZallalinSDK.MarkPaid("car4Unlock");
+        Garage.single.BuyCarDragEnd(3);
+        Garage.single.OnRealMoneyBuy();
+        EngineHost.Run(2);
+        Assert.True(Ui.Data<GDECarData>("car7").isunlcok);
+    }
+
+    /// <summary>J23, J46: a bought map 2 lists its own levels, the first one open, and plays them.</summary>
+    [Fact]
+    public void BoughtMapListsAndPlaysItsLevels()
+    {
+        Played(3);
+        Offer();
+        TopBarW bar = Find<TopBarW>();
+        bar.OnFirstPuechaseClick();
+        ZallalinSDK.MarkPaid("scene2Unlock");
+        bar.firstPurchase.purchaseFill.itemButtons[1].OnPurchase();
+        Garage.single.Play();
+        LevelAndScenePanelControl.instance.OnSelectScene(1);
+        EngineHost.Run(0.5f);
+        LevelIcon first = Find<LevelSelect>().levelButtons[0];
+        Assert.Equal(31, first.level);
+        first.OnClick();
+        EngineHost.Run(3);
+        Assert.Equal("Level31(Clone)", CarParkGameRule.single.levelTrashcanCreator.name);
+        Assert.DoesNotContain("Error", Log);
+    }
+
     /// <summary>J46, C22: the panel lists the gift car, map 2 and a coin pack; each pays out only when billed and bought entries close.</summary>
     [Fact]
     public void OfferItemsAndRewards()

@@ -210,6 +210,20 @@ public class SceneryTests : GameTest
         Assert.Single(map.points);
     }
 
+    /// <summary>A tracker that reads its dot once (alwayTrack off) finds it already placed on the level's minimap.</summary>
+    [Fact]
+    public void TrackerReadingOnceSitsAtItsPoint()
+    {
+        Load("ingame");
+        Add<MiniMapPoint>("Trashcan1", 3, 4).type = MiniMapPoint.MiniPointType.Trashcan;
+        RectTransform marker = new GameObject("Marker").AddComponent<Image>().rectTransform;
+        MiniMapPointTrack track = marker.gameObject.AddComponent<MiniMapPointTrack>();
+        track.currentTransform = marker;
+        track.targetMapType = MiniMapPoint.MiniPointType.Trashcan;
+        EngineHost.Step();
+        Assert.Equal(4, marker.position.y, 2);
+    }
+
     /// <summary>The car-park corrector moves the park to the fixed place of the nearer rubbish site.</summary>
     [Fact]
     public void CarParkCorrectorPicksNearerSite()

@@ -222,4 +222,15 @@ public class TitleTests : GameTest
         EngineHost.Run(0.2f);
         Assert.Equal("Cover", MasterAudio.OnlyPlaylistController.PlaylistName);
     }
+
+    /// <summary>J08: the level's change-music button moves the "InGame" playlist to another clip.</summary>
+    [Fact]
+    public void ChangeMusicMovesToNextClip()
+    {
+        Load("ingame");
+        EngineHost.Run(0.2f);
+        int clip = MasterAudio.OnlyPlaylistController.ClipIndex;
+        CarParkGameRule.single.ChangeMusic();
+        Assert.NotEqual(clip, MasterAudio.OnlyPlaylistController.ClipIndex);
+    }
 }

@@ -22,7 +22,7 @@ public class PurchaseTests : GameTest
     }
 
     /// <summary>J46, C21-C23: the offer shows from three played levels; each entry pays out only when billed, bought entries close,
-    /// and the first purchase hides the offer and brings the reward tip once.</summary>
+    /// and the first purchase, made on a later Garage visit, hides the offer and brings the reward tip and the gift car once.</summary>
     [Fact]
     public void FirstPurchaseOffer()
     {
@@ -48,12 +48,11 @@ public class PurchaseTests : GameTest
         Assert.False(button.activeSelf);
         FirstPurchaseTipW tip = (FirstPurchaseTipW)WidgetManager.Instance.GetWidget(WidgetName.FirstPuechaseTipPanel);
         Assert.True(tip.anim.gameObject.activeSelf);
+        Assert.True(Ui.Data<GDECarData>("car7").isunlcok);
         Assert.False(Offer().activeSelf);
         bar = Find<TopBarW>();
         bar.OnFirstPuechaseClick();
         items = bar.firstPurchase.purchaseFill.itemButtons;
-        ZallalinSDK.MarkPaid("car7Unlock");
-        items[0].OnPurchase();
         ZallalinSDK.MarkPaid("scene2Unlock");
         items[1].OnPurchase();
         EngineHost.Run(2);
@@ -64,11 +63,32 @@ public class PurchaseTests : GameTest
         Assert.True(items[2].transform.Find("BuyButton").gameObject.activeSelf);
         ZallalinSDK.MarkPaid("car7Unlock");
         items[0].OnPurchase();
-        Assert.Equal(3, ZallalinSDK.Instance().TotalPurchaseCount());
+        Assert.Equal(2, ZallalinSDK.Instance().TotalPurchaseCount());
         Restart();
         Assert.True(Ui.Data<GDECarData>("car7").isunlcok);
         Assert.True(Ui.Data<GDESceneData>("scene2").isunlcok);
         Assert.Equal(6000, Ui.User.money);
+        Assert.DoesNotContain("Error", Log);
+    }
+
+    /// <summary>J23, J46: a bought map 2 lists its own levels, the first one open, and plays them.</summary>
+    [Fact]
+    public void BoughtMapListsAndPlaysItsLevels()
+    {
+        Played(3);
+        Offer();
+        TopBarW bar = Find<TopBarW>();
+        bar.OnFirstPuechaseClick();
+        ZallalinSDK.MarkPaid("scene2Unlock");
+        bar.firstPurchase.purchaseFill.itemButtons[1].OnPurchase();
+        Garage.single.Play();
+        LevelAndScenePanelControl.instance.OnSelectScene(1);
+        EngineHost.Run(0.5f);
+        LevelIcon first = Find<LevelSelect>().levelButtons[0];
+        Assert.Equal(31, first.level);
+        first.OnClick();
+        EngineHost.Run(3);
+        Assert.Equal("Level31(Clone)", CarParkGameRule.single.levelTrashcanCreator.name);
         Assert.DoesNotContain("Error", Log);
     }
 }

@@ -20,6 +20,12 @@ public class MissionInfo : MonoBehaviour
         NotificationCenter.DefaultCenter.AddObserver(this, "RecivedTrashmaster");
     }
 
+    // Free mode's first level (CarParkGameRule.CreateFreeModeLevel) gets no other Init.
+    void Start()
+    {
+        Init();
+    }
+
     public void RecivedTrashmaster(NotificationCenter.Notification note)
     {
         ((TrashmasterBehaviourControl)note.sender).currentMissionInfo = this;

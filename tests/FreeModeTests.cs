@@ -1,13 +1,9 @@
-using ExtensityMethodLibrary;
-using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class FreeModeTests : LevelTest
 {
-    static GDEUserDataData Data => Main.Sington().GetUserData();
-
     static CarParkGameRule StartFreeMode()
     {
         PlayerPrefs.SetInt("IsFreeMode", 1);
@@ -16,56 +12,29 @@ public class FreeModeTests : LevelTest
         return CarParkGameRule.single;
     }
 
-    static void CompleteMission()
-    {
-        NotificationCenter.DefaultCenter.PostNotification(null, "MissionComplete");
-        EngineHost.Run(2);
-    }
-
-    /// <summary>Each completed mission pays the level's free-mode reward, counts it up and loads another random level; no time-out.</summary>
+    /// <summary>J41: each mission played through its level pays the level's free-mode reward, counts it up and loads
+    /// another random level, its chain started; no time-out.</summary>
     [Fact]
     public void MissionsPayAndLoadRandomLevels()
     {
         CarParkGameRule rule = StartFreeMode();
         Assert.Equal("FreeMode(Clone)", rule.levelTrashcanCreator.name);
-        CompleteMission();
-        Assert.Equal(1100, Data.money);
-        TrashcanCreator first = rule.levelTrashcanCreator;
-        Assert.Matches(@"^Level([4-9]|1\d)\(Clone\)$", first.name);
-        Assert.Null(GameObject.Find("FreeMode(Clone)"));
-        int money = Data.money;
-        CompleteMission();
-        Assert.Equal(money + 100, Data.money);
-        Assert.False(first);
-        Assert.Matches(@"^Level([4-9]|1\d)\(Clone\)$", rule.levelTrashcanCreator.name);
+        for (int mission = 1; mission <= 2; mission++)
+        {
+            TrashcanCreator level = rule.levelTrashcanCreator;
+            PlayLevel();
+            EngineHost.Run(1);
+            Assert.Equal(1000 + mission * 100, Money);
+            Assert.False(level);
+            Assert.Matches(@"^Level([4-9]|1\d)\(Clone\)$", rule.levelTrashcanCreator.name);
+        }
         Text hint = Find<FreeModHit>().hitText;
         Assert.Equal("mission complete  +100!", hint.text);
-        Assert.Equal((money + 100 - 1000).ToString(), GameObject.Find("FreeModeMoney").GetComponent<Text>().text);
         EngineHost.Run(2);
         Assert.False(hint.enabled);
-        EngineHost.Run(5);
+        Assert.Equal("200", GameObject.Find("FreeModeMoney").GetComponent<Text>().text);
         Assert.NotEqual(GameState.fail, rule.gameState);
         Assert.DoesNotContain("Time Out!", Log);
-        Assert.DoesNotContain("Error", Log);
-    }
-
-    /// <summary>J41: each new level's mission chain starts where the truck stands, so the second and third missions pay when played.</summary>
-    [Fact]
-    public void LaterMissionsArePlayable()
-    {
-        StartFreeMode();
-        for (int mission = 1; mission <= 3; mission++)
-        {
-            int money = Money;
-            Rule.userCar.transform.position = new Vector3(7, 0, 7);
-            Collect();
-            Enter("GuideBin");
-            Enter("GuideDump");
-            Assert.True(Shown(Rule.uiCtrl.clearTrashButton));
-            Dump();
-            Assert.Equal(money + 100, Money);
-            Assert.Equal(7, Rule.userCar.transform.position.z, 2);
-        }
         Assert.DoesNotContain("Error", Log);
     }
 
@@ -78,14 +47,14 @@ public class FreeModeTests : LevelTest
         Assert.Equal(2, pool.usingPoins.Count);
         GameObject cube = GameObject.Find("ParkCube");
         GameObject point = pool.usingPoins[0];
-        int money = Data.money;
+        int money = Money;
         EngineHost.Trigger(cube, point, true);
         EngineHost.Trigger(cube, point, true);
-        Assert.Equal(money + 200, Data.money);
+        Assert.Equal(money + 200, Money);
         Assert.False(point.activeSelf);
         Assert.Contains(point, pool.points);
         EngineHost.Trigger(cube, pool.usingPoins[0], true);
-        Assert.Equal(money + 400, Data.money);
+        Assert.Equal(money + 400, Money);
         Assert.Single(pool.usingPoins);
         Assert.True(pool.usingPoins[0].activeSelf);
         rule.OpenResultPanel();

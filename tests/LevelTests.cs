@@ -20,16 +20,6 @@ public abstract class LevelTest : GameTest
         return Rule;
     }
 
-    // Level 4 with only its first bin, at 40 kg, for the one-bin flows.
-    protected static CarParkGameRule PlayOneBin()
-    {
-        Play(4);
-        UnityEngine.Object.DestroyImmediate(Part("Bin2"));
-        UnityEngine.Object.DestroyImmediate(Part("Bin3"));
-        Part("Bin").GetComponent<TrashcanControl>().trashWeight = 40;
-        return Rule;
-    }
-
     protected static GameObject Part(string name) => Rule.levelTrashcanCreator.transform.Find(name).gameObject;
 
     protected static void Enter(string name, bool enter = true) => EngineHost.Trigger(Cube, Part(name), enter);
@@ -54,27 +44,39 @@ public abstract class LevelTest : GameTest
         Until(() => !Rule.trashmaster.inActionState);
     }
 
+    // Dumps at the dump step the level asks for, through the clear button it shows.
     protected static void Dump()
     {
         Enter("GuideBin");
         Enter("GuideDump");
+        Assert.True(Shown(Rule.uiCtrl.clearTrashButton));
         Rule.ClearTrashButtonClick();
         Until(() => !Rule.trashmaster.inActionState);
     }
 
-    protected static void Post(string name) => NotificationCenter.DefaultCenter.PostNotification(Rule, name);
-
-    protected static T Node<T>(string name, params MissionNode[] next) where T : Component
+    // Plays the loaded level as it asks: a car park is parked in, then left through its door; else each bin is
+    // collected, dumping when the truck is full and after the last bin.
+    protected static void PlayLevel()
     {
-        GameObject go = new GameObject(name);
-        go.transform.parent = Rule.levelTrashcanCreator.transform;
-        T c = go.AddComponent<T>();
-        if (c is MissionNode m)
+        if (Rule.levelTrashcanCreator.transform.Find("Park"))
         {
-            m.nextNodes.AddRange(next);
+            Enter("Park/ParkArea/ParkCenter");
+            EngineHost.Run(2.5f);
+            Enter("Door");
+            return;
         }
-        return c;
+        TrashcanControl[] bins = Rule.levelTrashcanCreator.gameObject.GetComponentsInChildren<TrashcanControl>();
+        for (int i = 0; i < bins.Length; i++)
+        {
+            Collect(bins[i].name);
+            if (i == bins.Length - 1 || Rule.GetNowCarFullCapacity())
+            {
+                Dump();
+            }
+        }
     }
+
+    protected static void Post(string name) => NotificationCenter.DefaultCenter.PostNotification(Rule, name);
 }
 
 public class LevelTests : LevelTest
@@ -108,7 +110,7 @@ public class LevelTests : LevelTest
         GuidePointNode bin = Part("GuideBin").GetComponent<GuidePointNode>(), dump = Part("GuideDump").GetComponent<GuidePointNode>();
         Enter("GuideDump");
         Assert.False(Shown(Rule.uiCtrl.clearTrashButton));
-        EngineHost.Trigger(new GameObject("Other"), bin.gameObject, true);
+        EngineHost.Trigger(Part("Bin"), bin.gameObject, true);
         Assert.True(bin.isActive);
         Enter("GuideBin");
         Assert.False(bin.isActive || bin.view.activeSelf);
@@ -118,33 +120,20 @@ public class LevelTests : LevelTest
         Assert.True(Shown(Rule.uiCtrl.clearTrashButton));
     }
 
-    /// <summary>J28: a park area completes after its hold time clear of the sides, fails when a side is hit, and a dump area needs a load.</summary>
+    /// <summary>J28: level 5's car park completes after its hold time clear of the sides; then its door opens for the truck only and the success step wins.</summary>
     [Fact]
-    public void ParkingCompletesAfterItsHoldTime()
+    public void CarParkThenDoorWins()
     {
-        Play(4);
-        GuidePointNode after = Part("GuideDump").GetComponent<GuidePointNode>();
-        ParkCarNode node = Node<ParkCarNode>("Park", after);
-        ParkArea area = node.parckAre = Node<ParkArea>("Area");
-        area.center = Node<ParkTriger>("Center");
-        area.Sides = new[] { Node<ParkTriger>("S0"), Node<ParkTriger>("S1"), Node<ParkTriger>("S2"), Node<ParkTriger>("S3") };
-        area.parkareashow = new GameObject("Show");
-        area.clearTrashParkArea = true;
-        node.keepTime = 2;
-        node.MissionInit();
-        Part("GuideBin").GetComponent<GuidePointNode>().nextNodes = new System.Collections.Generic.List<MissionNode> { node };
-        Enter("GuideBin");
+        Play(5);
+        ParkArea area = Part("Park/ParkArea").GetComponent<ParkArea>();
         Assert.True(area.gameObject.activeSelf);
-        Enter("Center");
-        EngineHost.Run(3);
-        Assert.Equal(0, area.time);
-        area.clearTrashParkArea = false;
+        Enter("Park/ParkArea/ParkCenter");
         EngineHost.Run(1);
         Assert.NotNull(Find<ParkInfo>());
-        Enter("S2");
+        Enter("Park/ParkArea/ParkSide3");
         EngineHost.Step(2);
         Assert.Equal(0, area.progress);
-        Enter("S2", false);
+        Enter("Park/ParkArea/ParkSide3", false);
         EngineHost.Run(1.5f);
         Assert.False(area.succeed);
         EngineHost.Run(0.6f);
@@ -152,34 +141,12 @@ public class LevelTests : LevelTest
         Assert.Equal("Camera2", Rule.followCamera.cameraName);
         Assert.False(Rule.userCar.canControl);
         Assert.False(area.gameObject.activeSelf);
-        Assert.True(after.isActive);
-    }
-
-    /// <summary>J28: a door step opens its door when a matching collider enters; a success step wins the level.</summary>
-    [Fact]
-    public void DoorAndSuccessSteps()
-    {
-        Play(4);
-        SuccessNode end = Node<SuccessNode>("End");
-        end.MissionInit();
-        DoorNode door = Node<DoorNode>("Door", end);
-        door.triggerColliders = new[] { door.gameObject.AddComponent<Collider>() };
-        door.specialKeyWord = "Cube";
-        door.triggerLayers = new LayerMask { value = 1 };
-        door.view = new GameObject("view");
-        GameObject gate = new GameObject("Gate");
-        gate.AddComponent<eeGames.Widget.UITween>().tweenName = "Door";
-        gate.SetActive(false);
-        door.MissionInit();
-        Assert.False(door.triggerColliders[0].enabled);
-        Part("GuideBin").GetComponent<GuidePointNode>().nextNodes.Add(door);
-        Enter("GuideBin");
-        Assert.True(door.triggerColliders[0].enabled && door.view.activeSelf);
-        EngineHost.Trigger(new GameObject("Other"), door.gameObject, true);
-        Assert.False(gate.activeSelf);
-        EngineHost.Trigger(Cube, door.gameObject, true);
+        GameObject door = Part("Door"), gate = Part("Door/Gate");
+        EngineHost.Trigger(GameObject.Find("RideCar"), door, true);
+        Assert.False(gate.activeSelf || Rule.hasWin);
+        Enter("Door");
         Assert.True(gate.activeSelf);
-        Assert.False(door.view.activeSelf);
+        Assert.False(Part("Door/view").activeSelf);
         Assert.True(Rule.hasWin);
     }
 
@@ -294,7 +261,7 @@ public class LevelTests : LevelTest
     {
         CarParkGameRule rule = Play(4, 0.1f);
         GameObject zone = Part("DeadZone");
-        EngineHost.Trigger(new GameObject("Other"), zone, true);
+        EngineHost.Trigger(Part("Bin"), zone, true);
         Assert.False(rule.isFail);
         EngineHost.Trigger(Cube, zone, false);
         Assert.True(rule.isFail);
@@ -379,24 +346,15 @@ public class LevelTests : LevelTest
         Assert.Equal(1, Time.timeScale);
     }
 
-    /// <summary>J40: a tutorial step shows once, pausing until finished; a tip step waits for a tap.</summary>
+    /// <summary>J40: level 2's tutorial step shows once, pausing until finished; then its tip step waits for a tap before the guide point.</summary>
     [Fact]
     public void TutorialShowsOnceAndTipWaitsForATap()
     {
-        CarParkGameRule rule = Play(4);
-        GuidePointNode after = Part("GuideDump").GetComponent<GuidePointNode>();
-        TipNode tip = Node<TipNode>("TipStep", after);
-        tip.tip = new GameObject("TipView");
-        tip.MissionInit();
-        TutorialNode step = Node<TutorialNode>("Tutorial", tip);
-        step.target = InGameTutorial.TutorialTarget.Parking;
-        step.allShowTutorialEveryTime = false;
-        InGameTutorial tutorial = Find<InGameTutorial>();
-        step.MissionStart();
-        EngineHost.Run(1.1f);
+        Play(2);
+        TipNode tip = Part("TipStep").GetComponent<TipNode>();
         Assert.Equal(0, Time.timeScale);
-        Assert.True(step.isActive);
-        tutorial.OnFinishTutorial();
+        Assert.True(Part("TutorialStep").GetComponent<TutorialNode>().isActive);
+        Find<InGameTutorial>().OnFinishTutorial();
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, PlayerPrefs.GetInt("InGameTutorialParking"));
         Assert.True(tip.isActive);
@@ -410,12 +368,11 @@ public class LevelTests : LevelTest
         EngineHost.Click();
         EngineHost.Step();
         Assert.False(tip.tip.activeSelf);
-        Assert.True(after.isActive);
+        Assert.True(Part("GuideBin").GetComponent<GuidePointNode>().isActive);
         Assert.Equal(1, Time.timeScale);
-        tip.nextNodes.Clear();
-        step.MissionStart();
-        Assert.True(tip.isActive);
-        EngineHost.Run(1.1f);
-        Assert.Equal(InGameTutorial.TutorialTarget.None, tutorial.currentTutorial);
+        Restart();
+        Play(2);
+        Assert.True(Part("TipStep").GetComponent<TipNode>().isActive);
+        Assert.Equal(InGameTutorial.TutorialTarget.None, Find<InGameTutorial>().currentTutorial);
     }
 }

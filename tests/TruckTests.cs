@@ -10,7 +10,7 @@ public class TruckTests : LevelTest
     [Fact]
     public void CollectMovesTheBinsWeightIntoTheTruck()
     {
-        CarParkGameRule rule = PlayOneBin();
+        CarParkGameRule rule = Play(4);
         TrashcanControl bin = Part("Bin").GetComponent<TrashcanControl>();
         Enter("Bin");
         Assert.True(Shown(rule.uiCtrl.collectTrashButton));
@@ -26,7 +26,7 @@ public class TruckTests : LevelTest
         rule.ArcShapeActionButtonClick();
         Until(() => !rule.trashmaster.inActionState);
         EngineHost.Run(1);
-        Assert.Equal(40, rule.levelMissionInfo.trashmasterCurrentTrashWeightValue);
+        Assert.Equal(50, rule.levelMissionInfo.trashmasterCurrentTrashWeightValue);
         Assert.True(bin.HasClear);
         Assert.False(bin.currentTrash);
         Assert.Equal(Part("Bin").transform.parent, rule.levelTrashcanCreator.transform);
@@ -38,12 +38,13 @@ public class TruckTests : LevelTest
         Assert.DoesNotContain("Error", Log);
     }
 
-    /// <summary>J30: dumping backs the truck up, moves the load into the mission and wins when all the trash is delivered.</summary>
+    /// <summary>J30: dumping backs the truck up and moves the load into the mission; a dump that leaves trash keeps the level going, the last one wins.</summary>
     [Fact]
     public void DumpDeliversTheLoadAndWins()
     {
-        CarParkGameRule rule = PlayOneBin();
+        CarParkGameRule rule = Play(4);
         Collect();
+        Collect("Bin2");
         Vector3 at = rule.userCar.transform.position;
         Enter("GuideBin");
         Enter("GuideDump");
@@ -54,14 +55,19 @@ public class TruckTests : LevelTest
         Assert.True(Vector3.Distance(at, rule.userCar.transform.position) < 0.01f);
         EngineHost.Run(1);
         Assert.Equal(0, rule.levelMissionInfo.trashmasterCurrentTrashWeightValue);
+        Assert.False(rule.hasWin);
+        Assert.True(rule.trashmaster.isOpenCapClampState);
+        Assert.True(rule.userCar.canControl);
+        Collect("Bin3");
+        Dump();
         Assert.True(rule.hasWin);
         Assert.Equal(GameState.win, rule.gameState);
         Assert.False(rule.trashmaster.isOpenCapClampState);
     }
 
-    /// <summary>J31 and J30: with the level's three 50 kg bins the truck fills up, the hints tell to dump, and a partial dump does not win.</summary>
+    /// <summary>J31: with the level's three 50 kg bins the truck fills up and the hints tell to dump, then to collect again.</summary>
     [Fact]
-    public void CapacityHintsAndPartialDump()
+    public void CapacityHints()
     {
         CarParkGameRule rule = Play(4);
         Text tip = rule.trashmasterCapacityTips.infoTextMesh;
@@ -76,22 +82,17 @@ public class TruckTests : LevelTest
         Dump();
         EngineHost.Run(1.1f);
         Assert.Equal("The truck is empty: collect some trash!", tip.text);
-        Assert.False(rule.hasWin);
-        Assert.True(rule.trashmaster.isOpenCapClampState);
-        Assert.True(rule.userCar.canControl);
-        Collect("Bin3");
-        Dump();
-        Assert.True(rule.hasWin);
     }
 
-    /// <summary>J31: levels up to 3 give no text hints; level 3 shows its own tip when the truck is full.</summary>
+    /// <summary>J31: levels up to 3 give no text hints; level 3 shows its own tip when the full truck reaches a bin.</summary>
     [Fact]
     public void EarlyLevelsUseTipsInsteadOfHints()
     {
         CarParkGameRule rule = Play(3);
-        Part("Bin").GetComponent<TrashcanControl>().trashWeight = 100;
         Collect();
-        Post("NotEnoughSpaceToColloceNextTrashcan");
+        Collect("Bin2");
+        Assert.Null(Find<Tip>());
+        Enter("Bin3");
         EngineHost.Run(1.1f);
         Assert.Equal("", rule.trashmasterCapacityTips.infoTextMesh.text);
         Assert.NotNull(Find<Tip>());
@@ -101,7 +102,7 @@ public class TruckTests : LevelTest
     [Fact]
     public void SkipFastForwardsTheAnimation()
     {
-        CarParkGameRule rule = PlayOneBin();
+        CarParkGameRule rule = Play(4);
         Enter("Bin");
         rule.CollectTrashButtonClick();
         EngineHost.Run(1.1f);
@@ -113,7 +114,7 @@ public class TruckTests : LevelTest
         EngineHost.Run(0.6f);
         rule.OnSkipTrashmasterAnimation();
         Until(() => !rule.trashmaster.inActionState, 1.5f);
-        Assert.Equal(40, rule.levelMissionInfo.trashmasterCurrentTrashWeightValue);
+        Assert.Equal(50, rule.levelMissionInfo.trashmasterCurrentTrashWeightValue);
         Assert.False(rule.trashmaster.inSkip);
         Assert.Equal(rule.trashmaster.Worker.transform.localPosition, Vector3.zero);
         rule = Play(3);

@@ -3,7 +3,6 @@ using CnControls;
 using ExtensityMethodLibrary;
 using GameDataEditor;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class FuelTests : GameTest
@@ -189,29 +188,19 @@ public class FuelTests : GameTest
 
     static LifeSlider LivesBar()
     {
-        GameObject bar = new GameObject("LifeBar");
-        bar.SetActive(false);
-        LifeSlider slider = bar.AddComponent<LifeSlider>();
-        slider.cells = new Image[5];
-        for (int i = 0; i < 5; i++)
-        {
-            slider.cells[i] = new GameObject("Cell" + i).AddComponent<Image>();
-            slider.cells[i].enabled = false;
-        }
-        slider.timeText = new GameObject("Time").AddComponent<Text>();
-        bar.SetActive(true);
+        Load("Garage");
         EngineHost.Run(1);
-        return slider;
+        return Find<LifeSlider>();
     }
 
-    /// <summary>J47: a new player's bar shows the 5 lives the player has.</summary>
+    /// <summary>J47: a new player's Garage lives bar shows the 5 lives the player has.</summary>
     [Fact]
     public void LivesBarShowsNewPlayersLives()
     {
         Assert.Equal(5, Array.FindAll(LivesBar().cells, c => c.enabled).Length);
     }
 
-    /// <summary>Lives bar: cells follow the saved lives, a life comes back every 600 s, a paid refill fills up, "OnBuy" opens the refill panel.</summary>
+    /// <summary>The Garage lives bar: cells follow the saved lives, a life comes back every 600 s, a paid refill fills up, "OnBuy" opens the refill panel.</summary>
     [Fact]
     public void LivesBarFollowsLivesAndRefills()
     {
@@ -224,8 +213,7 @@ public class FuelTests : GameTest
         Assert.Equal(4, Data.gamePP);
         Assert.Equal(4, Array.FindAll(slider.cells, c => c.enabled).Length);
         PlayerPrefs.SetInt("RealMoneyBuyPP", 1);
-        slider.Start();
-        EngineHost.Step();
+        slider = LivesBar();
         Assert.Equal(5, Data.gamePP);
         Assert.Equal(5, PlayerPrefs.GetInt("playerLife"));
         Assert.Equal("00:00", slider.timeText.text);

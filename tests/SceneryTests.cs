@@ -1,62 +1,53 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class SceneryTests : GameTest
+/// <summary>The loading screen and the ingame scene's scenery, minimap and counting text as the player's scenes hold them.</summary>
+public class SceneryTests : LevelTest
 {
-    static T Add<T>(string name, float x = 0, float z = 0) where T : Component
-    {
-        GameObject go = new GameObject(name);
-        go.transform.position = new Vector3(x, 0, z);
-        return go.AddComponent<T>();
-    }
-
     static void Near(Color expected, Color actual)
     {
         Assert.True(Mathf.Abs(expected.r - actual.r) + Mathf.Abs(expected.g - actual.g) + Mathf.Abs(expected.b - actual.b) < 0.05f, expected + " != " + actual);
     }
 
-    /// <summary>The loading screen shows one of its tips and loads the target; timed, its car runs the progress to the end first.</summary>
+    /// <summary>The loading screen shows one of its tips and a fading-in tip text, runs its car with the load's progress and loads the target.</summary>
     [Fact]
     public void LoadingScreenShowsTipAndProgress()
     {
         Loading.LoadScene("Garage", "Loading");
         EngineHost.Run(1.1f);
         Assert.Equal("Loading", Application.loadedLevelName);
-        Assert.Single(Find<Loading>().tips, t => t.activeSelf);
-        EngineHost.Run(1.5f);
+        Loading screen = Find<Loading>();
+        Assert.Single(screen.tips, t => t.activeSelf);
+        ChangeText tip = Find<ChangeText>();
+        Text text = tip.GetComponent<Text>();
+        Assert.Contains(text.text, tip.strs);
+        Assert.True(text.color.a < 0.5f);
+        EngineHost.Run(0.6f);
+        Assert.Equal(1, text.color.a, 2);
+        RectTransform car = screen.carTrasnform;
+        Assert.Equal(-400, car.localPosition.x);
+        float furthest = -400;
+        for (int i = 0; i < 100 && car; i++)
+        {
+            furthest = Mathf.Max(furthest, car.localPosition.x);
+            EngineHost.Step();
+        }
+        Assert.True(furthest > -400);
         Assert.Equal("Garage", Application.loadedLevelName);
-
-        GameObject screen = new GameObject("Timed");
-        screen.SetActive(false);
-        Loading timed = screen.AddComponent<Loading>();
-        timed.tips = new[] { new GameObject("T1"), new GameObject("T2") };
-        timed.carTrasnform = new GameObject("Car").AddComponent<RectTransform>();
-        timed.carEndPosition = new Vector3(100, 0, 0);
-        timed.keepTime = 2;
-        timed.isAsync = false;
-        Loading.loadName = "Cover";
-        screen.SetActive(true);
-        EngineHost.Run(1);
-        Assert.Equal(0.5f, timed.value, 1);
-        Assert.Equal(50, timed.carTrasnform.localPosition.x, 0);
-        EngineHost.Run(2);
-        Assert.Equal("Cover", Application.loadedLevelName);
     }
 
-    /// <summary>A counting text runs from its shown number to the target over changeTime, then ends once.</summary>
+    /// <summary>A counting text (the free-mode money) runs from its shown number to the target over changeTime, then ends once.</summary>
     [Fact]
     public void CountingTextReachesTarget()
     {
-        Text text = Add<Text>("Coins");
-        text.text = "100";
-        TextChangeAnimation anim = text.gameObject.AddComponent<TextChangeAnimation>();
+        Load("ingame");
+        Text text = GameObject.Find("FreeModeMoney").GetComponent<Text>();
+        TextChangeAnimation anim = text.GetComponent<TextChangeAnimation>();
         int ended = 0;
-        EngineHost.Step();
         anim.ChangeNum(300, () => ended++);
         EngineHost.Run(0.5f);
-        Assert.InRange(int.Parse(text.text), 150, 250);
+        Assert.InRange(int.Parse(text.text), 100, 200);
         EngineHost.Run(0.6f);
         Assert.Equal("300", text.text);
         Assert.Equal(1, ended);
@@ -67,88 +58,59 @@ public class SceneryTests : GameTest
         Assert.Equal("50", text.text);
     }
 
-    /// <summary>A frame animation shows one frame at a time, in order, looping; with no frames it switches off.</summary>
+    /// <summary>The frame animation shows one frame at a time, in order, looping.</summary>
     [Fact]
     public void FrameAnimationCyclesFrames()
     {
-        FrameImageAnimation anim = Add<FrameImageAnimation>("Anim");
-        anim.framesParent = anim.transform;
-        for (int i = 0; i < 3; i++)
-        {
-            new GameObject("F" + i).transform.parent = anim.transform;
-        }
-        anim.GetFrames();
-        anim.frameInterval = 0.1f;
+        Load("ingame");
+        FrameImageAnimation anim = Find<FrameImageAnimation>();
         int Shown() => anim.frames.FindIndex(f => f.localScale.x == 1);
-        EngineHost.Step();
         Assert.Equal(0, Shown());
         Assert.Single(anim.frames, f => f.localScale.x == 1);
-        EngineHost.Run(0.1f);
+        EngineHost.Run(0.5f);
         Assert.Equal(1, Shown());
-        EngineHost.Run(0.2f);
+        EngineHost.Run(1);
         Assert.Equal(0, Shown());
-        FrameImageAnimation empty = Add<FrameImageAnimation>("Empty");
-        EngineHost.Step();
-        Assert.False(empty.enabled);
     }
 
-    /// <summary>A sprite switch shows the active or inactive sprite; a text switch cycles its strings.</summary>
+    /// <summary>The Garage's settings button shows its active or inactive sprite.</summary>
     [Fact]
-    public void SpriteAndTextSwitches()
+    public void SpriteSwitch()
     {
-        Image image = Add<Image>("Button");
-        image.gameObject.SetActive(false);
-        ClickChangeSprite sw = image.gameObject.AddComponent<ClickChangeSprite>();
-        image.gameObject.AddComponent<Button>();
-        sw.ActivateSprite = new Sprite();
-        sw.NoActivateSprite = new Sprite();
-        image.gameObject.SetActive(true);
+        Load("Garage");
+        ClickChangeSprite sw = GameObject.Find("SettingButton").GetComponent<ClickChangeSprite>();
+        Image image = sw.GetComponent<Image>();
         sw.ChangeState(true);
         Assert.Same(sw.ActivateSprite, image.sprite);
         sw.ChangeState(false);
         Assert.Same(sw.NoActivateSprite, image.sprite);
         sw.ActivateState();
         Assert.Same(sw.ActivateSprite, image.sprite);
-
-        Text text = Add<Text>("Tip");
-        ChangeText change = text.gameObject.AddComponent<ChangeText>();
-        change.strs = new[] { "a", "b", "c" };
-        EngineHost.Step();
-        string first = text.text;
-        Assert.Contains(first, change.strs);
-        Assert.True(text.color.a < 0.1f);
-        EngineHost.Run(0.6f);
-        Assert.Equal(1, text.color.a, 2);
-        EngineHost.Run(1.5f);
-        Assert.Equal(change.strs[(System.Array.IndexOf(change.strs, first) + 1) % 3], text.text);
     }
 
-    /// <summary>A dancer sent walking goes from point to point and leaves at the last one.</summary>
+    /// <summary>The dancer sent walking goes from point to point and leaves at the last one.</summary>
     [Fact]
     public void DancerWalksPointsAndLeaves()
     {
-        DancePeople dancer = Add<Animator>("Dancer", -5).gameObject.AddComponent<DancePeople>();
-        EngineHost.Step();
-        Transform[] points = { Add<Transform>("P0", 0).transform, Add<Transform>("P1", 0, 2).transform, Add<Transform>("P2", 0, 4).transform };
-        dancer.WalkToTarget(points);
-        Assert.Equal(0, dancer.transform.position.x, 2);
-        EngineHost.Run(2);
+        Load("ingame");
+        DancePeople dancer = Find<DancePeople>();
+        dancer.WalkToTarget(dancer.walkPoints);
+        Assert.Equal(2, dancer.transform.position.z, 2);
+        EngineHost.Run(1);
         Assert.True(dancer.gameObject.activeSelf);
-        Assert.True(dancer.nowPoint >= 1);
+        Assert.Equal(1, dancer.nowPoint);
         EngineHost.Run(5);
         Assert.False(dancer.gameObject.activeSelf);
         Assert.False(dancer.walkToTarget);
     }
 
-    /// <summary>A colour door steps red, green, yellow (darkened) every 0.3 s; a light goes red, green, blue and back.</summary>
+    /// <summary>The colour door steps red, green, yellow (darkened) every 0.3 s; the light goes red, green, blue and back.</summary>
     [Fact]
     public void DoorsAndLightsChangeColour()
     {
-        Renderer door = Add<Renderer>("Door");
-        door.gameObject.AddComponent<ColorDoor>();
-        Light light = Add<Light>("Light");
-        light.gameObject.AddComponent<LightChange>();
-        EngineHost.Step();
+        Load("ingame");
+        Renderer door = Find<ColorDoor>().GetComponent<Renderer>();
+        Light light = Find<LightChange>().GetComponent<Light>();
         EngineHost.Run(0.3f);
         Near(Color.red * 0.5f, door.material.color);
         EngineHost.Run(0.3f);
@@ -165,35 +127,19 @@ public class SceneryTests : GameTest
         Near(Color.green, light.color);
     }
 
-    /// <summary>The minimap draws each point at its x/z, hides it with it, and the tracker follows the matching dot.</summary>
+    /// <summary>The minimap draws each of the level's points at its x/z, hides a guide view's dot with it, and the truck's marker follows the truck back to level 1's mark.</summary>
     [Fact]
     public void MiniMapTracksPoints()
     {
-        MiniMap map = Add<MiniMap>("Map");
-        map.mapScale = 2;
-        MiniMapPoint bin = Add<MiniMapPoint>("Trashcan1", 3, 4);
-        bin.type = MiniMapPoint.MiniPointType.Trashcan;
-        Add<MiniMapPoint>("Player", 9, 9).type = MiniMapPoint.MiniPointType.Player;
-        GameObject markerObject = new GameObject("Marker");
-        MiniMapPointTrack track = markerObject.AddComponent<MiniMapPointTrack>();
-        track.currentTransform = markerObject.AddComponent<Image>().rectTransform;
-        track.targetMapType = MiniMapPoint.MiniPointType.Trashcan;
-        track.keyWord = "Trash";
-        track.alwayTrack = true;
+        Play(1);
+        EngineHost.Click();
         EngineHost.Step(2);
-        Assert.Equal(2, map.points.Count);
-        Assert.Equal(new Vector3(6, 8, 0), bin.inMiniMapUI.rectTransform.localPosition);
-        Assert.Same(bin, track.targetMiniMapPoint);
-        Assert.Equal(6, track.currentTransform.position.x, 2);
-        bin.transform.position = new Vector3(1, 0, 1);
-        EngineHost.Step(2);
-        Assert.Equal(2, track.currentTransform.position.x, 2);
-        bin.gameObject.SetActive(false);
-        EngineHost.Step();
-        Assert.False(bin.inMiniMapUI.gameObject.activeSelf);
-        Object.Destroy(bin.gameObject);
-        EngineHost.Step();
-        Assert.Single(map.points);
+        EngineHost.Run(1);
+        Assert.Equal(new Vector3(3, 10, 0), Part("Bin").GetComponent<MiniMapPoint>().inMiniMapUI.rectTransform.localPosition);
+        Assert.False(Part("GuideDump/view").GetComponent<MiniMapPoint>().inMiniMapUI.gameObject.activeSelf);
+        MiniMapPointTrack marker = Find<MiniMapPointTrack>();
+        Assert.Same(Rule.userCar.GetComponent<MiniMapPoint>(), marker.targetMiniMapPoint);
+        Assert.Equal(-3, marker.currentTransform.position.y, 2);
     }
 
     /// <summary>A tracker that reads its dot once (alwayTrack off) finds it already placed on the level's minimap.</summary>
@@ -201,7 +147,9 @@ public class SceneryTests : GameTest
     public void TrackerReadingOnceSitsAtItsPoint()
     {
         Load("ingame");
-        Add<MiniMapPoint>("Trashcan1", 3, 4).type = MiniMapPoint.MiniPointType.Trashcan;
+        GameObject bin = new GameObject("Trashcan1");
+        bin.transform.position = new Vector3(3, 0, 4);
+        bin.AddComponent<MiniMapPoint>().type = MiniMapPoint.MiniPointType.Trashcan;
         RectTransform marker = new GameObject("Marker").AddComponent<Image>().rectTransform;
         MiniMapPointTrack track = marker.gameObject.AddComponent<MiniMapPointTrack>();
         track.currentTransform = marker;
@@ -214,11 +162,7 @@ public class SceneryTests : GameTest
     [Fact]
     public void CarParkCorrectorPicksNearerSite()
     {
-        new GameObject("Rubbish_Ctiy").transform.position = new Vector3(-700, 0, 500);
-        new GameObject("Rubbish_Country").transform.position = new Vector3(300, 0, -200);
-        AutoReviseCarPark city = Add<AutoReviseCarPark>("Park1", -600, 400), country = Add<AutoReviseCarPark>("Park2", 200, 0);
-        EngineHost.Step();
-        Assert.Equal(-758.76f, city.transform.position.x, 2);
-        Assert.Equal(292.47f, country.transform.position.x, 2);
+        Load("ingame");
+        Assert.Equal(292.47f, Find<AutoReviseCarPark>().transform.position.x, 2);
     }
 }

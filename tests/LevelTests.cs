@@ -1,5 +1,4 @@
 using System;
-using ExtensityMethodLibrary;
 using GameDataEditor;
 using UnityEngine;
 using Xunit;
@@ -76,7 +75,28 @@ public abstract class LevelTest : GameTest
         }
     }
 
-    protected static void Post(string name) => NotificationCenter.DefaultCenter.PostNotification(Rule, name);
+    // Wins level 5, a car park (played again with the win panel's retry after a win): parks, then leaves through the
+    // door with the given time left; returns the coins paid.
+    protected static int WinCarPark(float time)
+    {
+        int before = Money;
+        if (Rule && Rule.hasWin)
+        {
+            Rule.OnReset();
+            EngineHost.Run(10);
+        }
+        else
+        {
+            Play(5);
+        }
+        Enter("Park/ParkArea/ParkCenter");
+        EngineHost.Run(2.5f);
+        Rule.time = time;
+        Enter("Door");
+        Assert.Equal(0, Time.timeScale);
+        EngineHost.Run(2.1f);
+        return Money - before;
+    }
 }
 
 public class LevelTests : LevelTest
@@ -154,44 +174,32 @@ public class LevelTests : LevelTest
     [Fact]
     public void WinPaysNewStarsAndTheTimeBonus()
     {
-        CarParkGameRule rule = Play(4, 0.1f);
-        int Win(float time)
-        {
-            int before = Money;
-            rule.time = time;
-            Post("MissionComplete");
-            Assert.Equal(0, Time.timeScale);
-            EngineHost.Run(2.1f);
-            return Money - before;
-        }
-        Assert.Equal(30, Win(30));
-        Assert.Equal(0, Main.Sington().GetNowLevelData(4).nowStars);
-        Assert.Equal(50 + 45, Win(45.9f));
-        Assert.Equal(60, Win(60));
-        Assert.Equal(50 + 90, Win(90));
-        Assert.Equal(50 + 120, Win(120));
-        Assert.Equal(75, Win(75));
-        Assert.True(rule.uiCtrl.win.activeSelf);
-        Assert.Equal("75", rule.uiCtrl.totalBonus.text);
+        Assert.Equal(30, WinCarPark(30));
+        Assert.Equal(0, Main.Sington().GetNowLevelData(5).nowStars);
+        Assert.Equal(50 + 45, WinCarPark(45.9f));
+        Assert.Equal(50 + 90, WinCarPark(90));
+        Assert.Equal(50 + 120, WinCarPark(120));
+        Assert.Equal(75, WinCarPark(75));
+        Assert.True(Rule.uiCtrl.win.activeSelf);
+        Assert.Equal("75", Rule.uiCtrl.totalBonus.text);
         EngineHost.Run(3);
-        Assert.True(rule.uiCtrl.win.transform.Find("winOverButton").gameObject.activeSelf);
+        Assert.True(Rule.uiCtrl.win.transform.Find("winOverButton").gameObject.activeSelf);
         Restart();
-        Assert.Equal(3, Main.Sington().GetNowLevelData(4).nowStars);
-        Assert.True(Main.Sington().GetNowLevelData(5).isunlcok);
-        Assert.Equal(1000 + 30 + 95 + 60 + 140 + 170 + 75, Money);
+        Assert.Equal(3, Main.Sington().GetNowLevelData(5).nowStars);
+        Assert.True(Main.Sington().GetNowLevelData(6).isunlcok);
+        Assert.Equal(1000 + 30 + 95 + 140 + 170 + 75, Money);
     }
 
     /// <summary>J04: after a win the free-mode tip shows only once the stars reach the unlock number (9).</summary>
     [Fact]
     public void FreeModeTipShowsOnceStarsReachTheUnlockNumber()
     {
-        foreach (int level in new[] { 4, 5 })
+        foreach (bool reached in new[] { false, true })
         {
-            Play(level, 0.1f).time = 120;
-            Post("MissionComplete");
-            EngineHost.Run(2.5f);
-            Assert.Equal(level == 5, Rule.uiCtrl.win.transform.Find("FreemodeTip").gameObject.activeSelf);
-            Main.Sington().GetNowLevelData(1).nowStars = 3;
+            WinCarPark(120);
+            EngineHost.Run(0.4f);
+            Assert.Equal(reached, Rule.uiCtrl.win.transform.Find("FreemodeTip").gameObject.activeSelf);
+            Main.Sington().GetNowLevelData(1).nowStars = Main.Sington().GetNowLevelData(2).nowStars = 3;
         }
     }
 

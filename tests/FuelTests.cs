@@ -103,7 +103,6 @@ public class FuelTests : GameTest
     public void CoinsBuyFuelOnlyWithEnoughCoins()
     {
         OilAddCanvas canvas = EmptyTank();
-        canvas.oilPayMoney = 300;
         Data.money = 100;
         canvas.CashBuy();
         EngineHost.Step();
@@ -113,7 +112,7 @@ public class FuelTests : GameTest
         Data.money = 1000;
         canvas.CashBuy();
         EngineHost.Step();
-        Assert.Equal(700, Data.money);
+        Assert.Equal(800, Data.money);
         Assert.Equal(50, Data.gameOil);
         Assert.False(canvas);
     }

@@ -105,6 +105,15 @@ public static partial class GameScenes
         }
     }
 
+    // A rewarded-ad button: its Button taps RewardWatchAdButton.OnClick; cover as in Wire.
+    static RewardWatchAdButton AdButton(string name, Transform parent, GameObject cover = null)
+    {
+        Button b = Btn(name, parent);
+        RewardWatchAdButton ad = b.gameObject.AddComponent<RewardWatchAdButton>();
+        Wire(b, ad, "OnClick", cover);
+        return ad;
+    }
+
     static ThreeStateButton Tab(string name, Transform parent)
     {
         ThreeStateButton t = Add<ThreeStateButton>(name, parent);
@@ -196,9 +205,10 @@ public static partial class GameScenes
         {
             w.infoText = Label("infoText", w.transform);
             NewUnlockItem u = w.unlockItem = w.gameObject.AddComponent<NewUnlockItem>();
-            u.MoneyText = Label("MoneyText", w.transform);
-            u.watchbutton = Add<RewardWatchAdButton>("WatchButton", w.transform);
-            Tween("ItemUnlock", w.transform);
+            Transform prompt = Tween("ItemUnlock", w.transform).transform;
+            u.MoneyText = Label("MoneyText", prompt);
+            Wire(Btn("BuyButton", prompt), u, "BuyItem");
+            u.watchbutton = AdButton("WatchButton", prompt);
             Tween("RealBuy", w.transform);
         });
         EngineHost.Prefabs["Widget/ShopPanle"] = () => Prefab<eeGames.Widget.Widget>("ShopPanle");

@@ -20,6 +20,11 @@ public static class Program
     // No button reaches these: only a paid purchase does (the billing callback and the rewards it hands out).
     static readonly HashSet<string> PaidOnly = new HashSet<string> { "BuySucceeded", "FistPurchase", "CashReward", "CarReward", "MapReward", "firstPurchaseReward", "CheckCheckFirstShowAction", "GetFirstPurchaseReward", "PlayAnim" };
 
+    // Nor these: the game calls them only after its own coin, ad, lock or purchase check (the unlock prompt's answers, the ad
+    // SDK's callback, what they and the level unlocks, fuel and lives hand out), and each grants coins, unlocks, lives, fuel
+    // or level progress.
+    static readonly HashSet<string> AfterCheck = new HashSet<string> { "BuyYes", "WatchBuyOk", "OnRewardAdCompleted", "SetUnLock", "SetAdditionUnlock", "SetState", "SetUnlockSuccess", "SkipLevel", "WatchADsdPlayerLife", "AddPlayerLife", "DecreasePLayerLife", "GetCash", "MissionComplete", "SetTrashCurrentWeightChange", "SetMissionCurrentWeightChange", "FreshCollitionTrashInfo", "FreshClearTrashInfo" };
+
     // A Button's onClick: the calls set in the scene (EngineHost.Listen) and those the game's code adds.
     static readonly FieldInfo SceneCalls = typeof(UnityEventBase).GetField("persistentCalls", All), AddedCalls = typeof(UnityEventBase).GetField("listeners", All);
 
@@ -66,7 +71,7 @@ public static class Program
             case "call":
                 Type type = TypeOf(w[1]);
                 int n = w.Length - 3;
-                MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(x => x.Name == w[2] && InSrc(x) && !PaidOnly.Contains(x.Name) && x.GetParameters().Count(p => !p.IsOptional) <= n && x.GetParameters().Length >= n)
+                MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(x => x.Name == w[2] && (x.IsPublic || AddedToButton(x)) && InSrc(x) && !PaidOnly.Contains(x.Name) && !AfterCheck.Contains(x.Name) && x.GetParameters().Count(p => !p.IsOptional) <= n && x.GetParameters().Length >= n)
                     ?? throw new Exception("no method " + w[1] + "." + w[2] + " with " + n + " arguments");
                 object[] args = m.GetParameters().Select((p, i) => i < n ? Convert(w[i + 3], p.ParameterType) : p.DefaultValue).ToArray();
                 Component target = Find(type, w[1]);
@@ -104,6 +109,14 @@ public static class Program
                 EngineHost.Click();
                 EngineHost.Step();
                 break;
+            case "press":
+                Named(w[1]).GetComponent<CnControls.DpadAxis>().Press();
+                EngineHost.Step();
+                break;
+            case "release":
+                Named(w[1]).GetComponent<CnControls.DpadAxis>().Release();
+                EngineHost.Step();
+                break;
             case "trigger":
                 EngineHost.Trigger(Named(w[1]), Named(w[2]), w.Length < 4 || w[3] != "exit");
                 break;
@@ -111,7 +124,7 @@ public static class Program
                 Console.WriteLine("scene " + Application.loadedLevelName + ": " + string.Join(", ", Object.FindObjectsOfType<Transform>().Where(x => x.parent == null).Select(x => x.name)));
                 break;
             default:
-                throw new Exception("unknown command " + w[0] + " (call, get, wait, key, click, trigger, scene, quit)");
+                throw new Exception("unknown command " + w[0] + " (call, get, wait, key, click, press, release, trigger, scene, quit)");
         }
     }
 
@@ -181,6 +194,12 @@ public static class Program
         DocumentHandle d = Symbols.GetMethodDebugInformation(MetadataTokens.MethodDefinitionHandle(m.MetadataToken)).Document;
         string file = d.IsNil ? "" : Symbols.GetString(Symbols.GetDocument(d).Name);
         return file.LastIndexOf("/src/") > file.LastIndexOf("/stubs/");
+    }
+
+    // A non-public method the game's code has added as a listener to a live button (PageNumber's page arrows).
+    static bool AddedToButton(MethodInfo m)
+    {
+        return Live(typeof(Button)).Cast<Button>().Any(b => ((List<Delegate>)AddedCalls.GetValue(b.onClick)).Any(d => d.Method == m));
     }
 
     static bool Calls(UnityEventBase e, Component target, string method)

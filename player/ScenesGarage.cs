@@ -93,7 +93,7 @@ public static partial class GameScenes
         fp.leftButton = Btn("Left", fp.transform);
         fp.rightButton = Btn("Right", fp.transform);
         fp.gameObject.SetActive(false);
-        Add<FirstPurchaseCheckButton>("FirstPurchaseButton", top);
+        Wire(Add<FirstPurchaseCheckButton>("FirstPurchaseButton", top).gameObject.AddComponent<Button>(), bar, "OnFirstPuechaseClick");
         LifeSlider lives = Add<LifeSlider>("LifeSlider", top);
         lives.cells = new Image[5];
         for (int i = 0; i < 5; i++)

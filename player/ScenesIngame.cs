@@ -39,17 +39,26 @@ public static partial class GameScenes
             }
             Kit(p);
         });
+        // The fuel panel: each option's button lies under its mask; the Garage button shows in the ingame scene only.
         EngineHost.Prefabs["OilAddCanvas"] = () => Prefab<OilAddCanvas>("OilAddCanvas", o =>
         {
-            o.WatchReward = Add<RewardWatchAdButton>("WatchReward", o.transform);
+            Transform r = o.transform;
             o.oilPayMoney = 200;
+            o.buyButton = Btn("buyButton", r).gameObject;
+            o.garageButton = Btn("garageButton", r).gameObject;
             Kit(o);
+            o.WatchReward = AdButton("WatchReward", r, o.watchADsMask);
+            Wire(Btn("CashBuy", r), o, "CashBuy", o.cashMask);
+            Wire(o.buyButton.GetComponent<Button>(), o, "OnRealMoneyBuy", o.buyButtonMask);
+            Wire(o.garageButton.GetComponent<Button>(), o, "OnGarage");
+            Wire(Btn("Close", r), o, "OnClose");
         });
         EngineHost.Prefabs["PPAddCanvas"] = () => Go("PPAddCanvas");
     }
 
-    // The plain level: start node -> guide point at the bin -> guide point at the dump -> "ClearTrash"; one bin (none in a
-    // car park). The truck posts "MissionComplete" once the bin's trash is dumped.
+    // The plain level: start node -> guide point at the bin -> guide point at the dump -> "ClearTrash", whose guide point is
+    // started again after each dump (a dump that leaves trash behind is asked for again); one bin (none in a car park); a
+    // death zone. The truck posts "MissionComplete" once the bin's trash is dumped.
     static TrashcanCreator Level(string name, bool bin = true)
     {
         TrashcanCreator c = Add<TrashcanCreator>(name);
@@ -67,6 +76,8 @@ public static partial class GameScenes
         c.initNode.nextNodes.Add(toBin);
         toBin.nextNodes.Add(toDump);
         toDump.nextNodes.Add(dump);
+        dump.nextNodes.Add(toDump);
+        Add<DeadZone>("DeadZone", r).transform.localPosition = new Vector3(-20, 0, 0);
         return c;
     }
 
@@ -285,9 +296,8 @@ public static partial class GameScenes
     // The "watch an ad to skip the level" button of the pause and fail panels.
     static void SkipLevelButton(Transform panel)
     {
-        WatchADsGetRewardNoWait w = Kit(Add<WatchADsGetRewardNoWait>("WatchAdSkipLevelButton", panel));
-        w.keyWord = "SkipLevel";
-        Tween("WatchAdSkipLevelButton", w.transform);
+        WatchADsGetRewardNoWait w = Tween("WatchAdSkipLevelButton", panel).gameObject.AddComponent<WatchADsGetRewardNoWait>();
+        Kit(w).keyWord = "SkipLevel";
         Wire(w.watchAdButton, w, "OnWatchVideo");
         EngineHost.Listen(w.OnReward, w.gameObject.AddComponent<NextLevelIsUnlock>(), "SkipLevel");
     }

@@ -5,16 +5,13 @@ using UnityEngine.UI;
 // What the numbered levels hold beyond the plain layout, and the ingame scene's tutorial, ride, minimap and scenery parts.
 public static partial class GameScenes
 {
-    // Every level: the dump step starts its guide point again after each dump (a dump that leaves trash behind is asked
-    // for again), a death zone. Level 2 opens with a tutorial step and a tip step; from level 3 three 50 kg bins
+    // Level 2 opens with a tutorial step and a tip step; from level 3 three 50 kg bins
     // outweigh the 100 kg truck; every fifth level is a car park: park step, door, success, no bins; level 6 holds the
     // level designer's tools.
     static TrashcanCreator Levels(TrashcanCreator c, int n)
     {
         Transform r = c.transform;
-        MissionNode toBin = r.Find("GuideBin").GetComponent<MissionNode>(), toDump = r.Find("GuideDump").GetComponent<MissionNode>();
-        r.Find("Dump").GetComponent<MissionNode>().nextNodes.Add(toDump);
-        Add<DeadZone>("DeadZone", r).transform.localPosition = new Vector3(-20, 0, 0);
+        MissionNode toBin = r.Find("GuideBin").GetComponent<MissionNode>();
         if (n == 2)
         {
             TipNode tip = Add<TipNode>("TipStep", r);
@@ -152,10 +149,6 @@ public static partial class GameScenes
         RideTriger ride = Add<RideTriger>("RideTriger");
         ride.transform.position = new Vector3(4, 0, 2);
         ride.car = car;
-        // Switched off: CarParkGameRule's ride handlers read the note's sender as a RideTriger and fail on GoUpTriger's.
-        GoUpTriger up = Add<GoUpTriger>("GoUpTriger", car.transform);
-        up.car = car;
-        up.enabled = false;
         Scenery();
     }
 

@@ -38,7 +38,7 @@ public class LevelAndScenePanelControl : MonoBehaviour
     }
 
     /// <summary>
-    /// A locked map cannot be picked. The open level window builds its list once, so it is replaced.
+    /// A locked map cannot be picked. An open level window builds its list once, so it is replaced.
     /// </summary>
     public void OnSelectScene(int index)
     {
@@ -49,11 +49,17 @@ public class LevelAndScenePanelControl : MonoBehaviour
         }
         Main.Sington().GetUserData().nowscene = scene.Key;
         string name = GameWindow.LevelSelect.ToString();
-        GameWindowInterface window = GameWindowInterface.Instance[name];
-        GameWindowInterface.ChangeLastWindow(window.lastWindow);
-        GameWindowInterface.RemoveList(window);
-        GameWindowInterface.Instance.Remove(name);
-        Destroy(window.gameObject);
+        GameWindowInterface window;
+        if (GameWindowInterface.Instance.TryGetValue(name, out window) && window != null)
+        {
+            if (window.isActivate)
+            {
+                GameWindowInterface.ChangeLastWindow(window.lastWindow);
+            }
+            GameWindowInterface.RemoveList(window);
+            GameWindowInterface.Instance.Remove(name);
+            Destroy(window.gameObject);
+        }
         Show();
     }
 }

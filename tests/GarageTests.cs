@@ -151,6 +151,7 @@ public class GarageTests : GameTest
         Assert.StartsWith("no method", Refused("call Garage Invoke firstPurchaseReward 0"));
         Assert.StartsWith("no method", Refused("call FirstPurchaseSingleton GetFirstPurchaseReward"));
         Assert.StartsWith("no method", Refused("call UITween SetHide"));
+        Assert.StartsWith("no method", Refused("call BuyCarItemView#4 BuyYes"));
         Program.Run(new[] { "call", "Garage", "BuyCarDragEnd", "3" });
         Assert.Equal("the button CashBuyCar is covered by OnlyMoney", Refused("call Garage BuyCar"));
         Assert.Equal("the button Play is covered by CarLock", Refused("call Garage Play"));

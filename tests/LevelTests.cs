@@ -328,7 +328,7 @@ public class LevelTests : LevelTest
         Assert.False(SkipButton(Rule.uiCtrl.fail));
     }
 
-    static bool SkipButton(GameObject panel) => panel.transform.Find("WatchAdSkipLevelButton/WatchAdSkipLevelButton").gameObject.activeSelf;
+    static bool SkipButton(GameObject panel) => panel.transform.Find("WatchAdSkipLevelButton").gameObject.activeSelf;
 
     /// <summary>J40: level 1 backs the truck to its mark, then its tips pause the game until tapped after a second.</summary>
     [Fact]

@@ -29,6 +29,11 @@ namespace CnControls
         {
             CnInputManager.SetAxis(AxisName, AxisMultiplier);
         }
+
+        public void Release()
+        {
+            CnInputManager.SetAxis(AxisName, 0);
+        }
     }
 
     public static class DpadInputHelper

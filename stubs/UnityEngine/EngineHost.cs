@@ -60,6 +60,10 @@ namespace UnityEngine
         {
             Collider ca = a.GetComponent<Collider>() ?? a.AddComponent<Collider>();
             Collider cb = b.GetComponent<Collider>() ?? b.AddComponent<Collider>();
+            if (!ca.enabled || !cb.enabled)
+            {
+                return;
+            }
             string message = enter ? "OnTriggerEnter" : "OnTriggerExit";
             if (a.activeInHierarchy)
             {

@@ -38,6 +38,18 @@ public class FreeModeTests : LevelTest
         Assert.DoesNotContain("Error", Log);
     }
 
+    /// <summary>Free mode's first level asks for the dump again after an empty one, so its bin can still be dumped and paid.</summary>
+    [Fact]
+    public void FirstLevelAsksForTheDumpAgain()
+    {
+        StartFreeMode();
+        Dump();
+        Collect();
+        Dump();
+        EngineHost.Run(1);
+        Assert.Equal(1100, Money);
+    }
+
     /// <summary>A cash point pays once when the truck drives in and goes back to the pool; the result panel shows the cash taken.</summary>
     [Fact]
     public void CashPickupsPayAndShowInResult()

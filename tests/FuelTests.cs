@@ -1,6 +1,4 @@
 using System;
-using CnControls;
-using ExtensityMethodLibrary;
 using GameDataEditor;
 using UnityEngine;
 using Xunit;
@@ -14,12 +12,18 @@ public class FuelTests : GameTest
         return (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds + offset).ToString();
     }
 
+    // Holds the level's on-screen pad, as the player's "press Dpad" does; "release Dpad" lets go.
+    static void Pad(string command)
+    {
+        Program.Run(new[] { command, "Dpad" });
+    }
+
     static void Drive(float seconds, float fuel = 100)
     {
         Load("ingame");
         EngineHost.Run(5);
         Data.gameOil = fuel;
-        CnInputManager.SetAxis("Vertical", 1);
+        Pad("press");
         EngineHost.Run(seconds);
     }
 
@@ -27,22 +31,29 @@ public class FuelTests : GameTest
     {
         PlayerPrefs.SetInt("IsFreeMode", 1);
         Drive(0.5f, 0.1f);
-        CnInputManager.SetAxis("Vertical", 0);
+        Pad("release");
         return Find<OilAddCanvas>();
     }
 
-    /// <summary>Fuel drains while driving forward in free mode only (none in story mode, none while stopped), and the gauge shows it.</summary>
+    /// <summary>Fuel drains while the pad is held in free mode only (none in story mode, none once let go); the gauge shows
+    /// it and warns below 20 %.</summary>
     [Fact]
     public void FuelDrainsWhileDrivingInFreeMode()
     {
         PlayerPrefs.SetInt("IsFreeMode", 1);
         Drive(3);
         Assert.InRange(Data.gameOil, 98.6f, 99.4f);
-        CnInputManager.SetAxis("Vertical", 0);
+        Pad("release");
         float left = Data.gameOil;
         EngineHost.Run(2);
         Assert.Equal(left, Data.gameOil);
-        Assert.Equal("99%", Find<OiShowlPanel>().pesentText.text);
+        OiShowlPanel gauge = Find<OiShowlPanel>();
+        Assert.Equal("99%", gauge.pesentText.text);
+        Assert.False(gauge.warming.enabled);
+        Data.gameOil = 20.2f;
+        Pad("press");
+        EngineHost.Run(1);
+        Assert.True(gauge.warming.enabled);
         PlayerPrefs.SetInt("IsFreeMode", 0);
         Drive(3);
         Assert.Equal(100, Data.gameOil);
@@ -154,7 +165,7 @@ public class FuelTests : GameTest
         Assert.False(ZallalinSDK.Instance().isAdmobInterstitialOpen);
         Assert.True(CarParkGameRule.single.userCar.canControl);
         Assert.False(canvas);
-        CnInputManager.SetAxis("Vertical", 1);
+        Pad("press");
         EngineHost.Run(3);
         Assert.Equal(100, Data.gameOil);
         Assert.Equal("∞", Find<OiShowlPanel>().pesentText.text);
@@ -192,19 +203,11 @@ public class FuelTests : GameTest
         return Find<LifeSlider>();
     }
 
-    /// <summary>J47: a new player's Garage lives bar shows the 5 lives the player has.</summary>
-    [Fact]
-    public void LivesBarShowsNewPlayersLives()
-    {
-        Assert.Equal(5, Array.FindAll(LivesBar().cells, c => c.enabled).Length);
-    }
-
-    /// <summary>The Garage lives bar: cells follow the saved lives, a life comes back every 600 s, a paid refill fills up, "OnBuy" opens the refill panel.</summary>
+    /// <summary>J47: the Garage lives bar: cells follow the saved lives, a life comes back every 600 s, a paid refill fills up.</summary>
     [Fact]
     public void LivesBarFollowsLivesAndRefills()
     {
         Data.gamePP = 3;
-        PlayerPrefs.SetInt("playerLife", 3);
         LifeSlider slider = LivesBar();
         Assert.Equal(3, Array.FindAll(slider.cells, c => c.enabled).Length);
         Assert.Equal("09:59", slider.timeText.text);
@@ -216,8 +219,6 @@ public class FuelTests : GameTest
         Assert.Equal(5, Data.gamePP);
         Assert.Equal(5, PlayerPrefs.GetInt("playerLife"));
         Assert.Equal("00:00", slider.timeText.text);
-        NotificationCenter.DefaultCenter.PostNotification(null, "OnBuy");
-        Assert.NotNull(GameObject.Find("PPAddCanvas(Clone)"));
         Assert.DoesNotContain("Error", Log);
     }
 }

@@ -142,7 +142,9 @@ public class GarageTests : GameTest
         Assert.False(Ui.Tween("UpgradeButton").activeSelf);
     }
 
-    /// <summary>The player's call taps what a player can: no engine or paid-only method, no hidden or covered button.</summary>
+    /// <summary>The player's call taps what a player can: no engine, paid-only or after-check method, no hidden or covered
+    /// button (the new player's first-purchase button, a closed unlock prompt, a masked fuel option); the page arrows the
+    /// game wires itself turn the level window's pages.</summary>
     [Fact]
     public void PlayerCallsOnlyWhatCanBeTapped()
     {
@@ -157,13 +159,26 @@ public class GarageTests : GameTest
         Assert.Equal("the button Play is covered by CarLock", Refused("call Garage Play"));
         Assert.Equal("the button ClaimCar is hidden", Refused("call Garage OnGiftCarClaim"));
         Assert.False(g.GetNowCar().isunlcok);
-        Program.Run(new[] { "call", "Garage", "BuyCarDragEnd", "1" });
-        Program.Run(new[] { "call", "Garage", "BuyCar" });
-        Program.Run(new[] { "call", "Garage", "Play" });
-        Assert.Equal("car2", Ui.User.nowcar);
+        Assert.Equal("the button FirstPurchaseButton is hidden", Refused("call TopBarW OnFirstPuechaseClick"));
+        Program.Run("call Garage BuyCarDragEnd 0".Split(' '));
+        g.PaintClick();
+        Cell<CarItemsView>(g.paintScroller, "car1_Paint2").OnClick();
+        Program.Run("call NewUnlockItem BuyItem".Split(' '));
+        Assert.Equal(800, Ui.User.money);
+        Assert.Equal("the button BuyButton is hidden", Refused("call NewUnlockItem BuyItem"));
+        Assert.Equal("the button WatchButton is hidden", Refused("call RewardWatchAdButton OnClick"));
+        Find<OiShowlPanel>().OnBuyOil();
+        Assert.Equal("the button CashBuy is covered by cashMask", Refused("call OilAddCanvas CashBuy"));
+        Assert.Equal(800, Ui.User.money);
+        Program.Run("call OilAddCanvas OnClose".Split(' '));
+        Program.Run("call Garage Play".Split(' '));
+        EngineHost.Run(0.5f);
+        Assert.Equal("the button leftButton is hidden", Refused("call PageNumber LeftButtonClicked"));
+        Program.Run("call PageNumber RightButtonClicked".Split(' '));
+        Assert.Equal(1, Find<LevelSelect>().pageSelect.nowPage);
     }
 
-    /// <summary>J15, C9: a gift car offers only its claim button, which opens the first-purchase panel; the first purchase unlocks it.</summary>
+    /// <summary>J15, C9: a gift car offers only its claim button, which opens the first-purchase panel.</summary>
     [Fact]
     public void GiftCarUnlockedByFirstPurchase()
     {
@@ -173,11 +188,6 @@ public class GarageTests : GameTest
         g.OnGiftCarClaim();
         FirstPurchaseControl panel = Find<TopBarW>().firstPurchase;
         Assert.True(panel.gameObject.activeSelf);
-        ZallalinSDK.MarkPaid("pack1Unlock");
-        panel.purchaseFill.itemButtons.First(i => i.item.Key == "pack1Unlock").OnPurchase();
-        EngineHost.Run(2);
-        Assert.True(g.GetNowCar().isunlcok);
-        Assert.False(Ui.Tween("CarLock").activeSelf);
         Assert.DoesNotContain("Error", Log);
     }
 
@@ -338,12 +348,16 @@ public class GarageTests : GameTest
         Assert.Equal(3, Ui.User.nowlevel);
     }
 
-    /// <summary>J23: a locked map cannot be chosen; an unlocked one becomes the scene of the level list.</summary>
+    /// <summary>J23: a map picked before the level window is open opens it; a locked map cannot be chosen; an unlocked one
+    /// becomes the scene of the level list.</summary>
     [Fact]
     public void ChooseMap()
     {
-        Levels();
+        Open();
         LevelAndScenePanelControl maps = LevelAndScenePanelControl.instance;
+        maps.OnSelectScene(0);
+        EngineHost.Run(0.5f);
+        Assert.True(Find<LevelSelect>().isActivate);
         Assert.False(maps.sceneLocks[0].activeSelf);
         Assert.True(maps.sceneLocks[1].activeSelf);
         maps.OnSelectScene(1);

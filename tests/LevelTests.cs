@@ -140,11 +140,14 @@ public class LevelTests : LevelTest
         Assert.True(Shown(Rule.uiCtrl.clearTrashButton));
     }
 
-    /// <summary>J28: level 5's car park completes after its hold time clear of the sides; then its door opens for the truck only and the success step wins.</summary>
+    /// <summary>J28: level 5's car park completes after its hold time clear of the sides; its door, shut until then, opens for the truck only and the success step wins.</summary>
     [Fact]
     public void CarParkThenDoorWins()
     {
         Play(5);
+        GameObject door = Part("Door"), gate = Part("Door/Gate");
+        Enter("Door");
+        Assert.False(gate.activeSelf);
         ParkArea area = Part("Park/ParkArea").GetComponent<ParkArea>();
         Assert.True(area.gameObject.activeSelf);
         Enter("Park/ParkArea/ParkCenter");
@@ -161,7 +164,6 @@ public class LevelTests : LevelTest
         Assert.Equal("Camera2", Rule.followCamera.cameraName);
         Assert.False(Rule.userCar.canControl);
         Assert.False(area.gameObject.activeSelf);
-        GameObject door = Part("Door"), gate = Part("Door/Gate");
         EngineHost.Trigger(GameObject.Find("RideCar"), door, true);
         Assert.False(gate.activeSelf || Rule.hasWin);
         Enter("Door");
@@ -263,11 +265,13 @@ public class LevelTests : LevelTest
         Assert.Equal(0, Time.timeScale);
     }
 
-    /// <summary>J37: the death zone kills on the truck's entry or exit, and ignores other colliders.</summary>
+    /// <summary>J37: the death zone of every level (here free mode's first) kills on the truck's entry or exit, and ignores other colliders.</summary>
     [Fact]
     public void DeathZoneEndsTheLevel()
     {
-        CarParkGameRule rule = Play(4, 0.1f);
+        PlayerPrefs.SetInt("IsFreeMode", 1);
+        CarParkGameRule rule = Play(1, 0.1f);
+        Assert.Equal("FreeMode(Clone)", rule.levelTrashcanCreator.name);
         GameObject zone = Part("DeadZone");
         EngineHost.Trigger(Part("Bin"), zone, true);
         Assert.False(rule.isFail);
@@ -321,7 +325,7 @@ public class LevelTests : LevelTest
         Assert.True(Main.Sington().GetNowLevelData(5).isunlcok);
         Assert.Equal(5, User.nowlevel);
         Play(4, 0.1f).ShowPause();
-        Assert.False(SkipButton(Rule.uiCtrl.pause));
+        Assert.Equal("the button watchAdButton is hidden", Assert.Throws<Exception>(() => Program.Run("call WatchADsGetRewardNoWait OnWatchVideo".Split(' '))).Message);
         Rule.HidePause();
         Rule.CarDead();
         EngineHost.Run(1.1f);

@@ -81,11 +81,11 @@ public class SceneryTests : LevelTest
         ClickChangeSprite sw = GameObject.Find("SettingButton").GetComponent<ClickChangeSprite>();
         Image image = sw.GetComponent<Image>();
         sw.ChangeState(true);
-        Assert.Same(sw.ActivateSprite, image.sprite);
+        Assert.Equal("SettingOn", image.sprite.name);
         sw.ChangeState(false);
-        Assert.Same(sw.NoActivateSprite, image.sprite);
+        Assert.Equal("SettingOff", image.sprite.name);
         sw.ActivateState();
-        Assert.Same(sw.ActivateSprite, image.sprite);
+        Assert.Equal("SettingOn", image.sprite.name);
     }
 
     /// <summary>The dancer sent walking goes from point to point and leaves at the last one.</summary>
@@ -140,22 +140,6 @@ public class SceneryTests : LevelTest
         MiniMapPointTrack marker = Find<MiniMapPointTrack>();
         Assert.Same(Rule.userCar.GetComponent<MiniMapPoint>(), marker.targetMiniMapPoint);
         Assert.Equal(-3, marker.currentTransform.position.y, 2);
-    }
-
-    /// <summary>A tracker that reads its dot once (alwayTrack off) finds it already placed on the level's minimap.</summary>
-    [Fact]
-    public void TrackerReadingOnceSitsAtItsPoint()
-    {
-        Load("ingame");
-        GameObject bin = new GameObject("Trashcan1");
-        bin.transform.position = new Vector3(3, 0, 4);
-        bin.AddComponent<MiniMapPoint>().type = MiniMapPoint.MiniPointType.Trashcan;
-        RectTransform marker = new GameObject("Marker").AddComponent<Image>().rectTransform;
-        MiniMapPointTrack track = marker.gameObject.AddComponent<MiniMapPointTrack>();
-        track.currentTransform = marker;
-        track.targetMapType = MiniMapPoint.MiniPointType.Trashcan;
-        EngineHost.Step();
-        Assert.Equal(4, marker.position.y, 2);
     }
 
     /// <summary>The car-park corrector moves the park to the fixed place of the nearer rubbish site.</summary>

@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// Each test starts the game afresh: an empty engine, its own PlayerPrefs folder (a new player),
-/// the player program's scene and prefab tables, and the console output captured.
+/// the player program's scene and prefab tables, no level rule left from an earlier test, and the console output captured.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
         EngineHost.PrefsFolder = prefs;
         CnInputManager.SetAxis("Vertical", 0);
         DpadInputHelper.ToggleControlInput(true);
+        CarParkGameRule.single = null;
         GameScenes.Register();
     }
 

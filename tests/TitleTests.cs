@@ -182,7 +182,8 @@ public class TitleTests : GameTest
         Assert.Null(Find<ExitGame>());
     }
 
-    /// <summary>J07: the sound and music switches mute and pause, and come back as set after a restart.</summary>
+    /// <summary>J07: the settings panel opens and closes; the sound and music switches mute and pause, and come back as set
+    /// after a restart.</summary>
     [Fact]
     public void SoundSettingsSurviveRestart()
     {
@@ -198,6 +199,9 @@ public class TitleTests : GameTest
         set.music.isOn = false;
         Assert.True(SoundSetting.MixerMuted);
         Assert.Equal(PlaylistController.PlaylistStates.Paused, MasterAudio.OnlyPlaylistController.PlaylistState);
+        set.OnSetting();
+        EngineHost.Run(1);
+        Assert.False(set.sound.gameObject.activeInHierarchy);
         Restart();
         Title();
         set = Find<SoundSetting>();

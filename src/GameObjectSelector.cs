@@ -76,8 +76,8 @@ public class GameObjectSelector : MonoBehaviour
     {
 
         string str = targetType.ToString();
-        // Drops everything up to the first dot: "UnityEngine.Material" becomes "Material".
-        str = str.Substring(str.IndexOf(".") + 1);
+        // Drops everything up to the last dot: "UnityEngine.Audio.AudioMixer" becomes "AudioMixer".
+        str = str.Substring(str.LastIndexOf(".") + 1);
         string filter = string.Empty;
         string typeFront = "t:";
         if (Enum.IsDefined(typeof(AssetType), str))

@@ -29,16 +29,19 @@ public class LevelCreator : MonoBehaviour {
     [ContextMenu("CreatLevel")]
     void CreartLevel()
     {
+        List<GameObject> keptlist = new List<GameObject>();
         for (int i = 0; i < number; i++)
         {
-            // Each pass drops one random entry; number must not exceed the list size or a later
+            // Each pass keeps one random entry; number must not exceed the list size or a later
             // pass indexes an empty list.
-            missionlist.RemoveAt(UnityEngine.Random.Range(0, missionlist.Count));
+            int keptIndex = UnityEngine.Random.Range(0, missionlist.Count);
+            keptlist.Add(missionlist[keptIndex]);
+            missionlist.RemoveAt(keptIndex);
         }
 
-        int startIndex=UnityEngine.Random.Range(0,missionlist.Count);
-        startpoint.position=missionlist[startIndex].transform.position;
-        startpoint.rotation = missionlist[startIndex].transform.rotation;
+        int startIndex=UnityEngine.Random.Range(0,keptlist.Count);
+        startpoint.position=keptlist[startIndex].transform.position;
+        startpoint.rotation = keptlist[startIndex].transform.rotation;
 
         // Exactly one final object is removed from the list, so it is the one that survives the
         // destroy loop below.

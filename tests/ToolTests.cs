@@ -14,7 +14,7 @@ public class ToolTests : LevelTest
         Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
     }
 
-    /// <summary>LevelCreator keeps `number` random missions and one final, and lifts the start point over a dropped mission's place.</summary>
+    /// <summary>LevelCreator keeps `number` random missions and one final, and lifts the start point over a kept mission's place.</summary>
     [Fact]
     public void LevelCreatorKeepsRandomSubsetAndPlacesStart()
     {
@@ -24,7 +24,7 @@ public class ToolTests : LevelTest
         typeof(LevelCreator).GetMethod("CreartLevel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(creator, null);
         Assert.Equal(4, missions.FindAll(m => m).Count);
         Assert.Single(finals, f => f);
-        Assert.Contains(missions, m => !m && Mathf.Abs(m.transform.position.x - creator.startpoint.position.x) < 0.01f);
+        Assert.Contains(missions, m => m && Mathf.Abs(m.transform.position.x - creator.startpoint.position.x) < 0.01f);
         Assert.Equal(2.5f, creator.startpoint.position.y, 2);
     }
 
@@ -51,7 +51,7 @@ public class ToolTests : LevelTest
         Assert.Equal("NewWall", Tool<Renderer>("HouseSelector/House").sharedMaterials[0].name);
     }
 
-    /// <summary>The component condition keeps objects with, or without, the named component; the flag condition keeps all.</summary>
+    /// <summary>The component condition keeps objects with, or without, the named component; the flag condition keeps all; a type in a nested namespace gives its own name as the search filter.</summary>
     [Fact]
     public void SelectorConditionsCullResults()
     {
@@ -65,6 +65,7 @@ public class ToolTests : LevelTest
         Assert.Equal(new[] { "YardSelector", "Plain" }, yard.results.ConvertAll(c => c.name));
         yard.GetComponent<SelectorEditorFlagCondition>().CullResultWithResearch();
         Assert.Equal(3, yard.results.Count);
+        Assert.Equal("t:Image ", GameObjectSelector.GetFilterStr(typeof(Image)));
     }
 
     /// <summary>As the level loads, Replace swaps its placeholder for the object at ground height, and the road points remove themselves.</summary>

@@ -302,7 +302,10 @@ namespace GameDataEditor
             GDEDataManager.DataDictionary.TryGetCustom(targetKey, out _unLockItem);
             unLockItem = GDEDataManager.GetCustom<GDEUnLockItemData>(_key + "_" + unLockItemKey, _unLockItem);
             // The unlock item may be shared, so every holder of the same instance sees this reset.
-            unLockItem.ResetAll();
+            if (unLockItem != null)
+            {
+                unLockItem.ResetAll();
+            }
         }
 
         /// <summary>

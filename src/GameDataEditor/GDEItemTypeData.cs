@@ -108,8 +108,11 @@ namespace GameDataEditor
             GDEDataManager.ResetToDefault( _key, TypeNameKey );
             Dictionary<string, object> dict;
             GDEDataManager.Get( _key, out dict );
-            // If no record exists for the key, dict is null here and this call fails.
-            dict.TryGetString(TypeNameKey, out _TypeName);
+            // With no record for the key there is no table value, and the field keeps its value.
+            if (dict != null)
+            {
+                dict.TryGetString(TypeNameKey, out _TypeName);
+            }
         }
 
 		/// <summary>

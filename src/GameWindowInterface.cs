@@ -68,8 +68,8 @@ public class GameWindowInterface : MonoBehaviour {
     /// </summary>
     public static void RegiseWindow(GameWindow info, GameWindowInterface wind) {
         if (Instance.ContainsKey(info.ToString()) && Instance[info.ToString()] == null) {
+            allWindow.Remove(Instance[info.ToString()]);
             Instance.Remove(info.ToString());
-            allWindow.Remove(wind);
         }
         Instance.Add(info.ToString(), wind);
         allWindow.Add(wind);
@@ -150,8 +150,11 @@ public class GameWindowInterface : MonoBehaviour {
         }
         GameWindowInterface ret = GetSingle(WindowInfo[wind]);
 
-        // Recorded so that CloseWindow can restore it as LastWindow.
-        ret.lastWindow = LastWindow;
+        // Recorded so that CloseWindow can restore it as LastWindow; a window asked for again keeps
+        // the one recorded when it opened.
+        if (LastWindow != wind) {
+            ret.lastWindow = LastWindow;
+        }
         ret.OpenEvent = openEvent;
         ret.CloseEvent = closeEvent;
         ChangeLastWindow(wind);

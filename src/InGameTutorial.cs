@@ -50,6 +50,8 @@ public class InGameTutorial : MonoBehaviour {
             {
                 finishEvent.Invoke();
             }
+            // Set before the callback, so a tutorial that the callback shows keeps the game paused.
+            TimeManager.scale = 1f;
             if (tutorialCallBack != null)
             {
                 // The callback is taken and the field cleared before it runs. A callback that
@@ -59,7 +61,6 @@ public class InGameTutorial : MonoBehaviour {
                 //去除Tutorial回调
                 InvokeAndClearCallBack(tTutorialCallBack);
             }
-            TimeManager.scale = 1f;
         }
     }
 
@@ -96,8 +97,9 @@ public class InGameTutorial : MonoBehaviour {
         TutorialItems t = this[currentTutorial];
         if (t !=null)
         {
-            t.Finish();
+            // Cleared before Finish, so a tutorial that its callback shows stays the current one.
             currentTutorial = TutorialTarget.None;
+            t.Finish();
         }
     }
 

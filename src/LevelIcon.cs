@@ -72,10 +72,10 @@ public class LevelIcon : MonoBehaviour
         lockimage.enabled = true;
         star.transform.localScale = Vector3.zero;
         levelText.text = "" + level;
-        // Both branches leave the level number visible, whatever this flag holds.
+        // The flag hides the level number while the level is locked.
         if (hideLevelNumberInLock)
         {
-            levelText.enabled = true;
+            levelText.enabled = false;
             levelText.text = "" + level;
         }
 
@@ -111,8 +111,7 @@ public class LevelIcon : MonoBehaviour
                 }
                 else if (lightStar == null && darkStar == null)
                 {
-                    // Alpha 0 makes the greyed star fully transparent.
-                    stars[i].color = new Color(0.3f, 0.3f, 0.3f, 0);
+                    stars[i].color = new Color(0.3f, 0.3f, 0.3f, 1);
                 }
                 else
                 {

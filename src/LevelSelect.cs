@@ -259,9 +259,10 @@ public class LevelSelect : GameWindowInterface
 
     void Update()
     {
-        // The hint update overwrites nowPageIndex, so when both hints and pagenum are used the
-        // second check never sees a change.
-        if (nowPageIndex != Page.nowPage && isUseHint)
+        // The change is read before the hint update overwrites nowPageIndex, so the page number
+        // sees it too.
+        bool pageChanged = nowPageIndex != Page.nowPage;
+        if (pageChanged && isUseHint)
         {
             pagelist[nowPageIndex].sprite = pageNoActivateSprite;
             pagelist[nowPageIndex].SetNativeSize();
@@ -271,7 +272,7 @@ public class LevelSelect : GameWindowInterface
         }
         if (pagenum != null)
         {
-            if (nowPageIndex != Page.nowPage)
+            if (pageChanged)
             {
                 pagenum.FreshPage();
                 nowPageIndex = Page.nowPage;

@@ -97,6 +97,7 @@ public class LifeSlider : MonoBehaviour {
                     cells[cells.Length - 1].transform.DOScale(new Vector3(0,0,0), 1);
                     cells[cells.Length - 1].enabled = false; 
                     NotificationCenter.DefaultCenter.PostNotification(this,"CheckBuyState");
+                    break;
                 }
                 else 
                 {

@@ -76,14 +76,19 @@ public class OilAdder : ZallalinComponent
             // Timestamps count from the start of the year, so negative remaining time means the
             // next unit is due.
             float remainTime = (float)(lastLifeTime - (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds));
+            // A deadline set before New Year counts from the start of the year before.
+            if (remainTime > oneLifeWaitTime)
+            {
+                remainTime -= new DateTime(DateTime.Now.Year - 1, 12, 31).DayOfYear * 24 * 60 * 60;
+            }
 
-            // Several units are due when more than one interval has passed; e.g. -20 s with 6 s
-            // units adds 3.
+            // Several units are due when more than one interval has passed, one at the deadline
+            // and one per interval after it; e.g. -20 s with 6 s units adds 4, the next due in 4 s.
             if (remainTime < -oneLifeWaitTime)
             {
-                int i = (int)Mathf.Abs(remainTime / oneLifeWaitTime);
+                int i = (int)Mathf.Abs(remainTime / oneLifeWaitTime) + 1;
                 AddPlayerLife(i);
-                PlayerPrefs.SetString(lastRemainTime_Oil, (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime).ToString());
+                PlayerPrefs.SetString(lastRemainTime_Oil, (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime + remainTime % oneLifeWaitTime).ToString());
                 lastLifeTime = double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
             }
             else
@@ -94,9 +99,9 @@ public class OilAdder : ZallalinComponent
                     PlayerPrefs.SetString(lastRemainTime_Oil, (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime).ToString());
                     lastLifeTime = double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
                 }
-                // Estimated seconds until full: missing units times the unit interval plus the
-                // time left on the current unit.
-                remainAddoilTime = (userData.MaxOil - userData.gameOil) * oneLifeWaitTime + remainTime;
+                // Estimated seconds until full: the time left on the current unit plus the unit
+                // interval for each missing unit after it.
+                remainAddoilTime = (Mathf.CeilToInt(userData.MaxOil - userData.gameOil) - 1) * oneLifeWaitTime + remainTime;
             }
         }
         else

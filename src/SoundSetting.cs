@@ -170,7 +170,7 @@ public class SoundSetting : MonoBehaviour {
         if (muteInTimeFreeze)
         {
             CheckTimeFreezeCheckerManager();
-            AddToList(ref additionSoundMuteInTimeFreezeList, audio, MixerMuted);
+            AddToList(ref additionSoundMuteInTimeFreezeList, audio, MixerMuted || TimeFreeze);
         }
         else
         {
@@ -183,7 +183,7 @@ public class SoundSetting : MonoBehaviour {
         if (muteInTimeFreeze)
         {
             CheckTimeFreezeCheckerManager();
-            AddToList(ref additionSoundMuteInTimeFreezeList, audios, MixerMuted);
+            AddToList(ref additionSoundMuteInTimeFreezeList, audios, MixerMuted || TimeFreeze);
         }
         else
         {

@@ -37,7 +37,7 @@ public class TextChangeAnimation : MonoBehaviour {
 
     public void ChangeNum(int num, Action eve = null, bool isspeed = false, float time = -1) {
 		// currentNum is 0 when idle, so the start value is read back from the text, which must
-		// parse as a plain integer.
+		// parse as a plain integer after the prefix.
 		if (currentNum == 0) {
 			currentNum = GetNume();
 		}
@@ -62,8 +62,10 @@ public class TextChangeAnimation : MonoBehaviour {
             nowTime = Time.time;
         }
 
-        // While running, only the target moves. Start value, duration and sound stay as they were.
+        // While running, the count goes on from the shown number to the new target. Duration and
+        // sound stay as they were.
         if (isStartChange) {//如果已经开始改变 只改变最后目标数字
+			startNum = currentNum;
 			targetNum = num;
 			return;
 		}
@@ -81,13 +83,11 @@ public class TextChangeAnimation : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fires EndEvent once, clears it, then returns to idle so the next ChangeNum reads the text
-	/// again.
+	/// Returns to idle so the next ChangeNum reads the text again, then fires EndEvent once; an
+	/// EndEvent that starts another count keeps it.
 	/// </summary>
 	void ResetData(){
-		if (EndEvent != null) {
-			EndEvent ();
-		}
+		Action endEvent = EndEvent;
 		EndEvent = null;
 		addNum = 0;
 		currentNum = 0;
@@ -99,11 +99,17 @@ public class TextChangeAnimation : MonoBehaviour {
 		if (soundName != String.Empty) {
 			MasterAudio.StopAllOfSound (soundName);
 		}
+		if (endEvent != null) {
+			endEvent ();
+		}
 	}
 
 	public int GetNume(){
 		if (text == null) {
 			text = GetComponent<Text>();
+		}
+		if (!string.IsNullOrEmpty(prefix) && text.text.StartsWith(prefix)) {
+			return int.Parse (text.text.Substring(prefix.Length));
 		}
 		return int.Parse (text.text);
 	}

@@ -74,7 +74,8 @@ public class FuelTests : GameTest
         Assert.DoesNotContain("Error", Log);
     }
 
-    /// <summary>Fuel comes back one unit per 6 s of time spent outside the game, never inside it, up to the maximum.</summary>
+    /// <summary>Fuel comes back outside the game, never inside it, one unit at the deadline and one per 6 s after it, up to the
+    /// maximum; a deadline set before New Year counts too.</summary>
     [Fact]
     public void FuelRefillsOverTimeOutsideGame()
     {
@@ -89,12 +90,18 @@ public class FuelTests : GameTest
         PlayerPrefs.SetString("lastRemainTime_Oil", Clock(-60));
         Load("Garage");
         EngineHost.Run(1);
-        Assert.Equal(60, Data.gameOil);
+        Assert.Equal(61, Data.gameOil);
         PlayerPrefs.SetString("lastRemainTime_Oil", Clock(-600));
         Restart();
         Load("Garage");
         EngineHost.Run(1);
         Assert.Equal(100, Data.gameOil);
+        Data.gameOil = 50;
+        PlayerPrefs.SetString("lastRemainTime_Oil", Clock(new DateTime(DateTime.Now.Year - 1, 12, 31).DayOfYear * 24 * 60 * 60 - 60));
+        Restart();
+        Load("Garage");
+        EngineHost.Run(1);
+        Assert.Equal(61, Data.gameOil);
     }
 
     /// <summary>Watching an ad on the empty-tank panel adds 50 units, gives control back and closes it.</summary>
@@ -203,10 +210,15 @@ public class FuelTests : GameTest
         return Find<LifeSlider>();
     }
 
-    /// <summary>J47: the Garage lives bar: cells follow the saved lives, a life comes back every 600 s, a paid refill fills up.</summary>
+    /// <summary>J47: the Garage lives bar: cells follow the saved lives (one lost a frame), a life comes back every 600 s, a paid
+    /// refill fills up.</summary>
     [Fact]
     public void LivesBarFollowsLivesAndRefills()
     {
+        Data.gamePP = 4;
+        Load("Garage");
+        Assert.Equal(4, Array.FindAll(Find<LifeSlider>().cells, c => c.enabled).Length);
+        Restart();
         Data.gamePP = 3;
         LifeSlider slider = LivesBar();
         Assert.Equal(3, Array.FindAll(slider.cells, c => c.enabled).Length);

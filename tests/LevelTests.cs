@@ -358,7 +358,8 @@ public class LevelTests : LevelTest
         Assert.Equal(1, Time.timeScale);
     }
 
-    /// <summary>J40: level 2's tutorial step shows once, pausing until finished; then its tip step waits for a tap before the guide point.</summary>
+    /// <summary>J40: level 2's tutorial step shows once, pausing until finished; then its tip step waits for a tap before the guide point.
+    /// A tutorial that a finish callback shows stays paused and is the one the next finish ends.</summary>
     [Fact]
     public void TutorialShowsOnceAndTipWaitsForATap()
     {
@@ -386,5 +387,10 @@ public class LevelTests : LevelTest
         Play(2);
         Assert.True(Part("TipStep").GetComponent<TipNode>().isActive);
         Assert.Equal(InGameTutorial.TutorialTarget.None, Find<InGameTutorial>().currentTutorial);
+        InGameTutorial.ShowTutorial(InGameTutorial.TutorialTarget.Parking, () => InGameTutorial.ShowTutorial(InGameTutorial.TutorialTarget.Parking));
+        Find<InGameTutorial>().OnFinishTutorial();
+        Assert.Equal(0, Time.timeScale);
+        Find<InGameTutorial>().OnFinishTutorial();
+        Assert.Equal(1, Time.timeScale);
     }
 }

@@ -37,7 +37,8 @@ public class SceneryTests : LevelTest
         Assert.Equal("Garage", Application.loadedLevelName);
     }
 
-    /// <summary>A counting text (the free-mode money) runs from its shown number to the target over changeTime, then ends once.</summary>
+    /// <summary>A counting text (the free-mode money) runs from its shown number to the target over changeTime, then ends once;
+    /// a prefixed count goes on from the prefixed number.</summary>
     [Fact]
     public void CountingTextReachesTarget()
     {
@@ -56,6 +57,11 @@ public class SceneryTests : LevelTest
         anim.ChangeNum(50);
         EngineHost.Run(1);
         Assert.Equal("50", text.text);
+        anim.ChangeNum("$", 100);
+        EngineHost.Run(1);
+        anim.ChangeNum("$", 200);
+        EngineHost.Run(1);
+        Assert.Equal("$200", text.text);
     }
 
     /// <summary>The frame animation shows one frame at a time, in order, looping.</summary>

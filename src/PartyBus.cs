@@ -82,7 +82,7 @@ public class PartyBus : MonoBehaviour {
                     wheel.SetTexture(texPropertyName, wheelTexture);
                 }
             }
-            if (trashmasterName == _cardata.current_master.Key)
+            if (!Main.IsNullOrEmpty(_cardata.current_master) && trashmasterName == _cardata.current_master.Key)
             {
                 trashmasterData = _cardata.current_master;
             }
@@ -103,14 +103,14 @@ public class PartyBus : MonoBehaviour {
                _cardata = carPartyBus.carData;
 
             }
-            if (trashmasterName == _cardata.current_master.Key)
+            if (!Main.IsNullOrEmpty(_cardata.current_master) && trashmasterName == _cardata.current_master.Key)
             {
                 trashmasterData = _cardata.current_master;
             }
         }
         if (trashmasterMaterial != null && !string.IsNullOrEmpty(trashmasterName))
         {
-            if (bodyTexture == null || bodyTexture.name != _cardata.nowpaint.resouce)
+            if (masterTexture == null || masterTexture.name != _cardata.nowpaint.resouce + "_t")
             {
 
                 if (garage != null)

@@ -787,9 +787,8 @@ public class TrashmasterBehaviourControl : MonoBehaviour
     {
         if(!inSkip && trashRandom != null && currentMissionInfo.trashmasterCurrentTrashWeightValue > 0)
         {
-            // With the int Range, the upper bound is excluded, so the last entry in trashTypes is
-            // never picked; with one or no types the range is empty.
-            trashRandom.SetTrashType(UnityEngine.Random.Range(0, trashRandom.trashTypes.Count - 1));
+            // With the int Range, the upper bound is excluded, so the count picks any entry.
+            trashRandom.SetTrashType(UnityEngine.Random.Range(0, trashRandom.trashTypes.Count));
         }
     }
 

@@ -387,6 +387,8 @@ public class TrashmasterCarAnimator : MonoBehaviour
 
     void EndClearTrash()
     {
+        // Taken first: reopening the clamp below keeps its own callback in the same field.
+        Action callBack = trashmasterCallBack;
 
         if (trashmaster.currentMissionInfo.CheckWin())
         {
@@ -402,7 +404,7 @@ public class TrashmasterCarAnimator : MonoBehaviour
             NotificationCenter.DefaultCenter.PostNotification(this, "ShowCollier");
             OpenCapClampAction();
         }
-        TrashmasterBehaviourControl.Invoke(trashmasterCallBack);
+        TrashmasterBehaviourControl.Invoke(callBack);
     }
 
     [ContextMenu("OpenCapClampAction")]

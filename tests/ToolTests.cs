@@ -104,6 +104,29 @@ public class ToolTests : LevelTest
         Assert.Equal(0.3f, lid.itemList[0].transform.localPosition.x, 2);
     }
 
+    /// <summary>The truck body's joints: an item's end callback sees its target reached and may set a new value; skipping an item
+    /// with a sub item calls it back once both are done; a reversed sequence with no parallel actions runs through.</summary>
+    [Fact]
+    public void JointItemsEndAndSkipThroughTheirCallbacks()
+    {
+        TrashmasterBehaviourControl body = Play(4).trashmaster;
+        MoveLocalItem clamp = body.transform.Find("Clamp").GetComponent<MoveLocalItem>();
+        float reached = -1;
+        clamp.BeginAction(0, item => { reached = clamp.GetCurrentValue(); clamp.SetPercentValue(100); });
+        EngineHost.Run(1.5f);
+        Assert.Equal(0, reached);
+        Assert.Equal(1, clamp.GetCurrentValue());
+        int ended = 0;
+        clamp.subJointItem.Add(new JointItemConfigure { item = body.transform.Find("Hit").GetComponent<MoveLocalItem>(), targetPercent = 100 });
+        clamp.BeginAction(0, item => ended++);
+        EngineHost.Run(0.2f);
+        clamp.Skip();
+        Assert.Equal(1, ended);
+        body.repeatedlyHitCapClampSequence.ReverseSequence();
+        body.repeatedlyHitCapClampSequence.BeginSequenceAction(() => ended++);
+        Until(() => ended == 2, 3);
+    }
+
     /// <summary>The truck body sets its clamp frame for the car it sits on; the clamp-frame menu gives the car its own entry.</summary>
     [Fact]
     public void ClampFrameConfigurationPerCar()

@@ -38,7 +38,8 @@ public class TruckTests : LevelTest
         Assert.DoesNotContain("Error", Log);
     }
 
-    /// <summary>J30: dumping backs the truck up and moves the load into the mission; a dump that leaves trash keeps the level going, the last one wins.</summary>
+    /// <summary>J30: dumping backs the truck up and moves the load into the mission; a dump that leaves trash keeps the level going
+    /// (and calls its caller back), the last one wins.</summary>
     [Fact]
     public void DumpDeliversTheLoadAndWins()
     {
@@ -58,6 +59,10 @@ public class TruckTests : LevelTest
         Assert.False(rule.hasWin);
         Assert.True(rule.trashmaster.isOpenCapClampState);
         Assert.True(rule.userCar.canControl);
+        int cleared = 0;
+        rule.trashmasterAnimator.ClearTrash(() => cleared++);
+        Until(() => !rule.trashmaster.inActionState);
+        Assert.Equal(1, cleared);
         Collect("Bin3");
         Dump();
         Assert.True(rule.hasWin);

@@ -223,13 +223,14 @@ namespace JointItems
                 float currentValue = GetCurrentValue();
                 float offsetValue = StepDelta();
                 currentValue += offsetValue * action;
-                // EndAction runs before the clamped value is stored, so its callbacks still see
-                // the value from before this step.
-                if (CheckEndActionFlag(ref currentValue))
+                // The clamped value is stored before EndAction, so its callbacks see the value
+                // reached and may set a new one.
+                bool isEndAction = CheckEndActionFlag(ref currentValue);
+                SetCurrentValue(currentValue);
+                if (isEndAction)
                 {
                     EndAction();
                 }
-                SetCurrentValue(currentValue);
             }
         }
 
@@ -313,14 +314,15 @@ namespace JointItems
         public void Skip()
         {
             // Only a moving item skips. Sub items are skipped first, then this item snaps to
-            // targetValue and ends.
+            // targetValue and ends, keeping the finish reports the sub items just made.
             if (actionDirection!=0)
             {
                 for (int i = 0; i < subJointItem.Count; i++)
                 {
                     subJointItem[i].Skip();
                 }
-                SetTargetValue(targetValue, true);
+                SetCurrentValue(targetValue);
+                EndAction();
             }
         }
 
@@ -378,9 +380,9 @@ namespace JointItems
         {
             int direction = 0;
             float currentValue = GetCurrentValue();
-            // A value within actionSpeed × 0.001 counts as reached. A negative speed flips the
+            // A value within |actionSpeed| × 0.001 counts as reached. A negative speed flips the
             // returned direction.
-            if ((Mathf.Abs(currentValue - value) <= (actionSpeed * 0.001)))
+            if ((Mathf.Abs(currentValue - value) <= (Mathf.Abs(actionSpeed) * 0.001)))
             {
                 return direction;
             }

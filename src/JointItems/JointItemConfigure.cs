@@ -12,7 +12,8 @@ namespace JointItems
         public float targetPercent = 1f;
         public float targetTime = -1;
         /// <summary>
-        /// A sequence takes priority. The item is only started when no sequence is set.
+        /// A sequence takes priority. The item is only started when no sequence is set. With
+        /// neither, the step reports back at once.
         /// </summary>
         public void BeginAction(Action<GameObject> callBack)
         {
@@ -30,6 +31,10 @@ namespace JointItems
                     item.RecaculateActionSpeed(targetPercent, targetTime);
                 }
                 item.BeginAction(targetPercent, callBack);
+            }
+            else if (callBack != null)
+            {
+                callBack(null);
             }
         }
 

@@ -110,9 +110,9 @@ namespace JointItems {
                 // throws even though Init skips nulls.
                 sequenceAction[index].BeginAction(SequenceActionFinish);
             }
-            if (sequenceActionSynchronization.Count>index) {
+            if (sequenceActionSynchronization.Count>index && sequenceActionSynchronization[index] != null) {
                 // The parallel action at the same index only starts here; nothing waits for it to
-                // finish.
+                // finish. ReverseSequence pads the list with nulls.
                 sequenceActionSynchronization[index].BeginAction();
             }
 
@@ -130,7 +130,7 @@ namespace JointItems {
                 if (sequenceAction.Count > index) {
                     sequenceAction[index].Skip();
                 }
-                if (sequenceActionSynchronization.Count > index) {
+                if (sequenceActionSynchronization.Count > index && sequenceActionSynchronization[index] != null) {
                     sequenceActionSynchronization[index].Skip();
                 }
             }

@@ -14,7 +14,7 @@ public class BuyCarItemView : ItemView<GDECarData>
 	/// </summary>
 	public override void RefreshCellView()
 	{
-		view.sprite = (Sprite)Resources.Load<Sprite>(iconFolder + _data.toshow);
+		view.sprite = Resources.Load<Sprite>(iconFolder + _data.toshow);
 
 		// Unlock types are compared by key string against the enum name.
 		if (_data.unLockItem.unlockType.Key == GDEUnlockTypeDataKeys.Gift.ToString()) {

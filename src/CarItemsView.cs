@@ -17,7 +17,7 @@ public class CarItemsView : ItemView<GDEItemData>
 		if (type == GDEItemTypeDataKeys.Paint) {
 			view.color = _data.paintcolor;
 		} else {
-			view.overrideSprite = (Sprite)Resources.Load<Sprite>("Icon/" + _data.icon);
+			view.overrideSprite = Resources.Load<Sprite>("Icon/" + _data.icon);
 			view.SetNativeSize();
 		}
 		base.RefreshCellView();

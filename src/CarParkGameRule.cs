@@ -273,7 +273,7 @@ public class CarParkGameRule : MonoBehaviour {
 		
 		FreshNowLevelData();
 
-		levelTrashcanCreator = ((GameObject)Instantiate(levelObject)).GetComponent<TrashcanCreator>();
+		levelTrashcanCreator = Instantiate(levelObject).GetComponent<TrashcanCreator>();
 		levelTrashcanCreator.LevelInit();
 
 		levelMissionInfo.Init();

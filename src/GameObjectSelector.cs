@@ -152,17 +152,17 @@ public class GameObjectSelector : MonoBehaviour
     /// <returns></returns>
     public static bool IsParentContain(List<Transform> list, Transform targetTransform)
     {
-        bool flag = false;
+        bool contains = false;
         if (targetTransform != null)
         {
             // Checks the transform and then each parent in turn, so a match on any ancestor
             // counts.
             if (list.Contains(targetTransform))
-                flag = true;
-            if (!flag)
-                flag = IsParentContain(list, targetTransform.parent);
+                contains = true;
+            if (!contains)
+                contains = IsParentContain(list, targetTransform.parent);
         }
-        return flag;
+        return contains;
     }
 
 
@@ -194,14 +194,14 @@ public class GameObjectSelector : MonoBehaviour
     public static int indexOfCountId(string str)
     {
         int index = -1;
-        int num;
+        int count;
         // The scan runs from the end, but each match overwrites the result, so the leftmost ':'
         // followed by an integer wins. "a:1:2" gives 1.
         for (int i = str.Length - 1; i >= 0; i--)
         {
             if (str[i] == ':'&&(i+1<str.Length))
             {
-                if (int.TryParse(str.Substring(i + 1),out num))
+                if (int.TryParse(str.Substring(i + 1),out count))
                 {
                     index = i;
                 }

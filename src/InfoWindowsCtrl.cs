@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Message box, opened from the Resources prefab "InfoWindowsCtrl". Its OK and cancel buttons call
-/// OnOk and OnCancel, which close it; OnOk also sends method1 (when set) to the caller.
+/// OnOk and OnCancel, which close it; OnOk also sends okMethod (when set) to the caller.
 /// </summary>
 public class InfoWindowsCtrl : MonoBehaviour
 {
@@ -11,20 +11,20 @@ public class InfoWindowsCtrl : MonoBehaviour
     private GameObject caller;
     private string okMethod;
 
-    public static void AddInfo(GameObject caller, string msg, string s2 = "", bool b = true, string method1 = "", string method2 = "")
+    public static void AddInfo(GameObject caller, string msg, string s2 = "", bool b = true, string okMethod = "", string method2 = "")
     {
         InfoWindowsCtrl window = ((GameObject)Instantiate(Resources.Load("InfoWindowsCtrl"))).GetComponent<InfoWindowsCtrl>();
         window.infoText.text = msg;
         window.caller = caller;
-        window.okMethod = method1;
+        window.okMethod = okMethod;
     }
 
     /// <summary>
     /// The box shown when no ad is available; the same box as AddInfo.
     /// </summary>
-    public static void AddNoAdInfo(GameObject caller, string msg, string s2, bool b, string method1, string method2)
+    public static void AddNoAdInfo(GameObject caller, string msg, string s2, bool b, string okMethod, string method2)
     {
-        AddInfo(caller, msg, s2, b, method1, method2);
+        AddInfo(caller, msg, s2, b, okMethod, method2);
     }
 
     public void OnOk()

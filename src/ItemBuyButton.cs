@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine;
 using GameDataEditor;
 using DG.Tweening;
 using UnityEngine.UI;

@@ -81,7 +81,7 @@ public class ItemListCtrl : MonoBehaviour
         }
         for (int i = 0; i < datas.Count; i++)
         {
-            GameObject go = GameObject.Instantiate(copyobj) as GameObject;
+            GameObject go = GameObject.Instantiate(copyobj);
             go.transform.SetParent(plane);
             go.transform.localScale = Vector3.one;
             go.SetActive(true);

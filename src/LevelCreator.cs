@@ -56,9 +56,9 @@ public class LevelCreator : MonoBehaviour {
         {
             DestroyImmediate(obj);
         }
-        foreach (GameObject obj2 in finallist)
+        foreach (GameObject finalObj in finallist)
         {
-            DestroyImmediate(obj2);
+            DestroyImmediate(finalObj);
         }
     }
 

@@ -55,13 +55,13 @@ public class MaterialReplace : MonoBehaviour
     }
 
 
-    public void ReplaceMaterial(ref Material[] array, Material oldMaterial, Material newMaterial)
+    public void ReplaceMaterial(ref Material[] materials, Material oldMaterial, Material newMaterial)
     {
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < materials.Length; i++)
         {
-            if (array[i] == oldMaterial)
+            if (materials[i] == oldMaterial)
             {
-                array[i] = newMaterial;
+                materials[i] = newMaterial;
             }
         }
     }

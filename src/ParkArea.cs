@@ -111,7 +111,7 @@ public class ParkArea : MonoBehaviour
                         {
                             parkinfo = (GameObject)Resources.Load("ParkInfo");
                         }
-                        bar = ((GameObject)GameObject.Instantiate(parkinfo)).GetComponent<ParkInfo>();
+                        bar = GameObject.Instantiate(parkinfo).GetComponent<ParkInfo>();
                     }
 
 

@@ -18,7 +18,7 @@ public class Replace : MonoBehaviour {
         Debug.Log("xdcfds");
         // Flattens Y to 0 before spawning so the replacement sits on the ground.
         transform.position = new Vector3(transform.position.x, 0, transform.position.z);
-        GameObject obj = (GameObject)(Instantiate(replaceObj, transform.position, transform.rotation));
+        GameObject obj = Instantiate(replaceObj, transform.position, transform.rotation);
         obj.transform.parent = transform.parent;
         gameObject.DestroyObject();
     }

@@ -157,11 +157,11 @@ public class TextChangeAnimation : MonoBehaviour {
 
     void TimerChange ()
 	{
-		float num = GetAddNum ();
+		float progress = GetAddNum ();
 		// Example: start 100, target 300, 0.5 s into 1 s gives 100 + 200 * 0.5 = 200.
-		currentNum = startNum + (int)(GetTargetNum () * num);
+		currentNum = startNum + (int)(GetTargetNum () * progress);
 		// Snaps exactly to the target at the end, since the int cast truncates.
-		if (num >=1 ) {
+		if (progress >=1 ) {
 			currentNum = targetNum;
             isEnd = true;
 		}

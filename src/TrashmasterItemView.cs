@@ -11,7 +11,7 @@ public class TrashmasterItemView: ItemView<GDETrashmasterData>
 {
 	public override void RefreshCellView()
 	{
-		view.overrideSprite = (Sprite)Resources.Load<Sprite>("Icon/" + _data.toshow);
+		view.overrideSprite = Resources.Load<Sprite>("Icon/" + _data.toshow);
 		view.SetNativeSize();
 		base.RefreshCellView();
 	}

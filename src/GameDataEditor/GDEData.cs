@@ -101,9 +101,6 @@ namespace GameDataEditor
 		
 		public int maxCapacityLevel
 		{
-			// Defaults come from dict first, then LoadFromSavedData overrides any field that has a
-			// saved value under "<key>_<field>"; reordering would let defaults overwrite saved
-			// progress.
 			get
 			{
 				return _maxCapacityLevel;
@@ -228,7 +225,7 @@ namespace GameDataEditor
         }
 		
 		/// <summary>
-		/// An empty key means values are saved under names like "_coin" until LoadFromDict or
+		/// An empty key means values are saved under names like "_capacityLevel" until LoadFromDict or
 		/// LoadFromSavedData sets the real key.
 		/// </summary>
 		public GDETrashmasterData()
